@@ -187,9 +187,7 @@ public class SaveManager : MonoBehaviour {
 	
 	void OnSavePlayerProfile () {
 		PlayerPrefs.SetInt ("S"+saveSlot.ToString("d")+"playerTeam",BigData._seasonManager.GetComponent<SeasonManager>().playerTeam);
-		// X is saved plus one, but load reads it back unchanged. Saving X = 4 stores 5, and
-		// loading sets mapPos[0] to 5.
-		PlayerPrefs.SetInt ("S"+saveSlot.ToString("d")+"playerMapPosX",BigData._mapManager.GetComponent<MapManager>().mapPos[0]+1);
+		PlayerPrefs.SetInt ("S"+saveSlot.ToString("d")+"playerMapPosX",BigData._mapManager.GetComponent<MapManager>().mapPos[0]);
 		PlayerPrefs.SetInt ("S"+saveSlot.ToString("d")+"playerMapPosY",BigData._mapManager.GetComponent<MapManager>().mapPos[1]);
 		PlayerPrefs.SetInt ("S"+saveSlot.ToString("d")+"playerGold",BigData._seasonManager.GetComponent<SeasonManager>().playerGold);
 	}
