@@ -70,7 +70,7 @@ public static class Host
 					EngineLoop.Frame();
 					break;
 				case "show":
-					foreach (GameObject root in EngineLoop.Roots()) Show(root, root.name);
+					ShowAll(EngineLoop.Roots(), "");
 					break;
 				case "list":
 					IEnumerable<GameObject> items = EngineLoop.Roots();
@@ -138,11 +138,20 @@ public static class Host
 		return go;
 	}
 
-	static void Show(GameObject go, string path)
+	/// <summary>Prints the active Texts below these siblings; name[i] marks the i-th of a name.</summary>
+	static void ShowAll(IEnumerable<GameObject> siblings, string prefix)
 	{
-		if (!go.activeSelf) return;
-		Text text = go.GetComponent<Text>();
-		if (text != null) Out.WriteLine(path + ": " + (text.text ?? "").Replace("\n", " | "));
-		foreach (GameObject child in Children(go)) Show(child, path + "/" + child.name);
+		Dictionary<string, int> seen = new Dictionary<string, int>();
+		foreach (GameObject go in siblings)
+		{
+			int n;
+			seen.TryGetValue(go.name, out n);
+			seen[go.name] = n + 1;
+			if (!go.activeSelf) continue;
+			string path = prefix + go.name + (n > 0 ? "[" + n + "]" : "");
+			Text text = go.GetComponent<Text>();
+			if (text != null) Out.WriteLine(path + ": " + (text.text ?? "").Replace("\n", " | "));
+			ShowAll(Children(go), path + "/");
+		}
 	}
 }

@@ -105,6 +105,7 @@ public class MapManager : MonoBehaviour {
 	void FixedUpdate () {
 		if (readyToMove == readyToMoveCount && !tileChecked) {
 			tileChecked = true;
+			CheckForMonsterEncounter();
 		}
 		if (Input.GetKey(KeyCode.UpArrow) || padUp || Input.GetKey("w")) {
 			if (readyToMove == readyToMoveCount && !inGame) {

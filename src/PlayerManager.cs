@@ -783,7 +783,7 @@ public class PlayerManager : MonoBehaviour {
 
 			if (isMonster) {
 				BigData._rink.GetComponent<RinkManager> ().nbrMonsters--;
-				int mType = FindMonsterType (playerInfo.name);
+				int mType = FindMonsterType (gameObject.name);
 				int goldMin = BigData._mapManager.GetComponent<MapManager> ().monsterGold [mType].min;
 				int goldMax = BigData._mapManager.GetComponent<MapManager> ().monsterGold [mType].max;
 
