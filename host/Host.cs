@@ -17,6 +17,9 @@ public static class Host
 	public static void Boot()
 	{
 		EngineLoop.Scenes["splash"] = SplashScene.Build;
+		EngineLoop.Scenes["main"] = MainScene.Build;
+		EngineLoop.Scenes["exhibition"] = ExhibitionScene.Build;
+		EngineLoop.Scenes["podium"] = PodiumScene.Build;
 		EngineLoop.LoadScene("splash");
 		EngineLoop.Frame();
 	}
@@ -105,7 +108,7 @@ public static class Host
 		return list;
 	}
 
-	/// <summary>Finds an object by its path of names; name[i] picks the i-th sibling of that name.</summary>
+	/// <summary>Finds an object by its path of names (a space typed as _); name[i] picks the i-th sibling of that name.</summary>
 	public static GameObject Find(string path)
 	{
 		IEnumerable<GameObject> level = EngineLoop.Roots();
@@ -123,7 +126,7 @@ public static class Host
 			found = null;
 			foreach (GameObject go in level)
 			{
-				if (go.name == name && index-- == 0) { found = go; break; }
+				if ((go.name == name || go.name.Replace(' ', '_') == name) && index-- == 0) { found = go; break; }
 			}
 			if (found == null) return null;
 			level = Children(found);

@@ -66,6 +66,11 @@ public class CameraManager : MonoBehaviour {
 	}
 
 	void OnUpdatePanTarget(Vector3 targetObject) {
+		panTarget = new Vector3(targetObject.x + centerBias.x, transform.position.y, targetObject.z + centerBias.y);
+		onTarget = false;
+		float panDistance = Vector3.Distance(transform.position, panTarget);
+		panSpeedCurrent = panDistance * panSpeedMultiplier;
+		panFrictionCurrent = panDistance * panFrictionMultiplier;
 	}
 
 	void OnCancelPan() {

@@ -68,15 +68,15 @@ public class PlayerPalette : MonoBehaviour {
 				int g = Mathf.RoundToInt(currentPixel.g * 256);
 				int b = Mathf.RoundToInt(currentPixel.b * 256);
 				if (getHue(r,g,b) == 0) {
-					int r2 = Mathf.RoundToInt(homeHueMain.r * 256);
-					int g2 = Mathf.RoundToInt(homeHueMain.g * 256);
-					int b2 = Mathf.RoundToInt(homeHueMain.b * 256);
+					int r2 = Mathf.RoundToInt(visitorHueMain.r * 256);
+					int g2 = Mathf.RoundToInt(visitorHueMain.g * 256);
+					int b2 = Mathf.RoundToInt(visitorHueMain.b * 256);
 					visitorSprites.SetPixel(i,j, hueShift(currentPixel, getHue(r2, g2, b2), new Color(r2,g2,b2)));
 				}
 				if (getHue(r,g,b) == 200) {
-					int r2 = Mathf.RoundToInt(homeHueTrim.r * 256);
-					int g2 = Mathf.RoundToInt(homeHueTrim.g * 256);
-					int b2 = Mathf.RoundToInt(homeHueTrim.b * 256);
+					int r2 = Mathf.RoundToInt(visitorHueTrim.r * 256);
+					int g2 = Mathf.RoundToInt(visitorHueTrim.g * 256);
+					int b2 = Mathf.RoundToInt(visitorHueTrim.b * 256);
 					visitorSprites.SetPixel(i,j, hueShift(currentPixel, getHue(r2, g2, b2), new Color(r2,g2,b2)));
 				}
 			}

@@ -95,6 +95,7 @@ public class RinkManager : MonoBehaviour
 			GetComponent<PlayerPalette>().homeHueTrim = BigData._teamManager.GetComponent<TeamManager>().team[rinkinfo.homeTeam].colorTrim;
 			GetComponent<PlayerPalette>().visitorHueMain = BigData._teamManager.GetComponent<TeamManager>().team[rinkinfo.visitorTeam].colorMain;
 			GetComponent<PlayerPalette>().visitorHueTrim = BigData._teamManager.GetComponent<TeamManager>().team[rinkinfo.visitorTeam].colorTrim;
+			SendMessage("RecolorSprites");
 					
 			//Set team names and logos
 			hostTeamName.GetComponent<Text>().text = BigData._teamManager.GetComponent<TeamManager>().team[rinkinfo.homeTeam].name;

@@ -46,7 +46,7 @@ public class TitleTests
 		Play.Run("send TeamPicker/InfoPopup OnCancelCreate", "active TeamPicker/InfoPopup 0");
 		Assert.Equal(999, PlayerPrefs.GetInt("S2playerTeam", 999));
 
-		Play.Run("send TeamPicker/Team5 OnInitInfoPopup", "send TeamPicker/InfoPopup/Start OnStartSeason");
+		Play.Run("send TeamPicker/Team5 OnInitInfoPopup", "active TeamPicker/InfoPopup 1", "send TeamPicker/InfoPopup/Start OnStartSeason");
 		Assert.Equal(5, PlayerPrefs.GetInt("S2playerTeam", 999));
 		Assert.NotNull(Host.Find("SeasonManager"));
 	}
