@@ -200,8 +200,8 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>A number from 0 up to 1.</summary>
-		public static float value { get { return (float)generator.NextDouble(); } }
+		/// <summary>A number from 0 up to (not reaching) 1, in steps of 2^-24.</summary>
+		public static float value { get { return generator.Next(1 << 24) / (float)(1 << 24); } }
 	}
 
 	public static class Time
