@@ -111,7 +111,7 @@ public static class RinkPrefabs
 		B.Add<SpawnTeam>(rink);
 
 		rm.rinkinfo = new RinkInfo { name = "rink", textureType = "grass", playersTeam = "visitor" };
-		rm.clockTimer = 20;
+		rm.clockTimer = 12;
 		rm.clockTimerDelay = 0.05f;
 		rm.clockRatio = 4;
 		rm.goldPerGoal = 10;
@@ -154,7 +154,7 @@ public static class RinkPrefabs
 		rm.visitorTeamLogo = B.Image("VisitorLogo", teams);
 		rm.hostTeamScore = B.Text("HomeScore", board, "0");
 		rm.visitorTeamScore = B.Text("VisitorScore", board, "0");
-		rm.clock = B.Text("Clock", board, "20:00");
+		rm.clock = B.Text("Clock", board, "12:00");
 		sb.UIGroupScoreboard = new[] { teams };
 		sb.UIGroupMarquise = new[] { B.Text("Marquee", board) };
 		sb.marquiseBlinkRate = 0.5f;

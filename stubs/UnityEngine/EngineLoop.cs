@@ -340,7 +340,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in t.GetFields(Fields))
 				{
-					if (f.IsInitOnly || f.IsNotSerialized) continue;
+					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
 					if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
 					bool copied;
 					object v = CopyValue(f.GetValue(from), map, out copied);

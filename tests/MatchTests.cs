@@ -1,0 +1,289 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// League matches through the host: the exhibition rink (selection, moves and the AI's round,
+/// passes, attacks, touchdowns, auto mode back to the title, the Spawn team button), a league
+/// game to its end with its results saved, and the podium after the season's last game.
+/// </summary>
+public class MatchTests
+{
+	static GridManager Grid { get { return BigData._grid.GetComponent<GridManager>(); } }
+	static SeasonManager Season { get { return BigData._seasonManager.GetComponent<SeasonManager>(); } }
+	static RinkManager Rink { get { return BigData._rink.GetComponent<RinkManager>(); } }
+
+	/// <summary>From the title to an exhibition rink with both teams in place.</summary>
+	static void ExhibitionRink()
+	{
+		Play.Start();
+		Play.Run("send Exhibition OnLaunchGame", "frames 2", "send ScreenSwipe(Clone)/Anim OnSetOnTap",
+			"send ScreenSwipe(Clone)/Anim OnSelfDestroy", "frames 40");
+	}
+
+	/// <summary>
+	/// A season of team 0 in slot 0, saved with the team on the rink of its first game (or, with
+	/// every other game complete and team 3 leading, its last), continued from the title; the intro
+	/// swipe tapped.
+	/// </summary>
+	static int LeagueRink(bool lastGame)
+	{
+		Play.Start();
+		Play.Run("send Slot0 OnMouseDown", "send TeamPicker/Team0 OnInitInfoPopup", "active TeamPicker/InfoPopup 1",
+			"send TeamPicker/InfoPopup/Start OnStartSeason", "frames 2");
+		GameInfo[] calendar = Season.seasonCalendar;
+		System.Predicate<GameInfo> ours = g => g.homeTeam == 0 || g.visitorTeam == 0;
+		int game = lastGame ? System.Array.FindLastIndex(calendar, ours) : System.Array.FindIndex(calendar, ours);
+		for (int i = 0; lastGame && i < calendar.Length; i++) PlayerPrefs.SetInt("S0G" + i + "cmp", i == game ? 0 : 1);
+		if (lastGame) PlayerPrefs.SetInt("S0T3win", 30);
+		int home = calendar[game].homeTeam;
+		PlayerPrefs.SetInt("S0playerMapPosX", home < 5 ? 100 + 5 * home : 105 + 5 * (home - 5));
+		PlayerPrefs.SetInt("S0playerMapPosY", home < 5 ? 126 : 116);
+		Play.Run("send Canvas/QuitButton OnRebootGame", "frames 1", "send Slot0 OnMouseDown", "frames 5",
+			"send ScreenSwipe(Clone)/Anim OnSetOnTap", "send ScreenSwipe(Clone)/Anim OnSelfDestroy", "frames 30");
+		return game;
+	}
+
+	/// <summary>Auto mode until the clock ends.</summary>
+	static void PlayToTheEnd()
+	{
+		Play.Run("send Rink(Clone) OnToggleAuto");
+		Assert.Equal("auto", Rink.rinkinfo.playersTeam);
+		// The ball goes when the clock ends.
+		for (int i = 0; i < 3000 && BigData._ball != null; i++) Play.Run("frames 1");
+		Play.Run("frames 5");
+		Assert.Equal("0:00", Play.Shown("Rink(Clone)/Canvas/Scoreboard/Clock"));
+	}
+
+	static string PathOf(GameObject unit)
+	{
+		return "Rink(Clone)/Grid/" + unit.name.Replace(' ', '_');
+	}
+
+	static string TilePath(int[] pos)
+	{
+		return "Rink(Clone)/Grid/Tile(Clone)[" + (pos[0] * 6 + pos[1]) + "]";
+	}
+
+	static int[] PosOf(GameObject unit)
+	{
+		return unit.GetComponent<PlayerManager>().FindParentTile().GetComponent<TileManager>().tilePos;
+	}
+
+	/// <summary>The tiles marked around the selected unit.</summary>
+	static List<int[]> Marked()
+	{
+		List<int[]> list = new List<int[]>();
+		foreach (GameObject tile in Grid.gridTiles)
+		{
+			if (tile.GetComponent<TileManager>().moveHere.activeSelf) list.Add(tile.GetComponent<TileManager>().tilePos);
+		}
+		return list;
+	}
+
+	/// <summary>Selects the unit and moves it to the marked tile that scores best.</summary>
+	static void Step(GameObject unit, System.Func<int[], float> score)
+	{
+		if (Grid.selectedPlayer != unit) Play.Run("send " + PathOf(unit) + " OnMouseUp");
+		int[] best = null;
+		foreach (int[] p in Marked())
+		{
+			if (best == null || score(p) > score(best)) best = p;
+		}
+		if (best == null)
+		{
+			// Hemmed in: another unit moves, and the AI plays its round.
+			Step(System.Array.Find(Grid.visitorPlayers, v => v != unit && v.activeSelf), p => p[1]);
+			return;
+		}
+		Play.Run("send " + TilePath(best) + " OnMouseDown", "frames 30");
+	}
+
+	/// <summary>The ball dropped on a unit, which catches it.</summary>
+	static void GiveBall(GameObject unit)
+	{
+		BigData._ball.GetComponent<Rigidbody>().velocity = Vector3.zero;
+		BigData._ball.transform.position = unit.transform.position;
+		Play.Run("frames 1");
+		Assert.Equal(unit, Rink.carryingPlayer);
+	}
+
+	[Fact]
+	public void SelectingAndMovingPlaysTheAIRound()
+	{
+		ExhibitionRink();
+		Assert.Equal("0", Play.Shown("Rink(Clone)/Canvas/Scoreboard/HomeScore"));
+		GameObject unit = Grid.visitorPlayers[3];
+		Player info = unit.GetComponent<PlayerManager>().playerInfo;
+		Play.Run("send " + PathOf(unit) + " OnMouseUp");
+		Assert.Equal(info.name, Play.Shown("Rink(Clone)/Canvas/NamePanel/Name"));
+		Assert.Equal(info.number.ToString(), Play.Shown("Rink(Clone)/Canvas/NamePanel/Number"));
+		Assert.Equal(info.position, Play.Shown("Rink(Clone)/Canvas/NamePanel/Position"));
+		Assert.Equal(info.statHealth + " / " + info.statHealth, Play.Shown("Rink(Clone)/Canvas/NamePanel/HP"));
+		List<int[]> marked = Marked();
+		Assert.NotEmpty(marked);
+		Dictionary<GameObject, Vector3> before = new Dictionary<GameObject, Vector3>();
+		foreach (GameObject home in Grid.homePlayers) before[home] = home.transform.position;
+		Play.Run("send " + TilePath(marked[0]) + " OnMouseDown", "frames 30");
+		Assert.Equal(marked[0], PosOf(unit));
+		Assert.Equal(unit, Grid.selectedPlayer);
+		Assert.Contains(Grid.homePlayers, home => home.transform.position != before[home]);
+	}
+
+	[Fact]
+	public void ThePassFliesToTheTeammate()
+	{
+		ExhibitionRink();
+		GameObject carrier = Grid.visitorPlayers[2];
+		GiveBall(carrier);
+		GameObject mate = Grid.visitorPlayers[0];
+		foreach (GameObject v in Grid.visitorPlayers)
+		{
+			float d = Vector3.Distance(v.transform.position, carrier.transform.position);
+			if (v != carrier && d < Vector3.Distance(mate.transform.position, carrier.transform.position)) mate = v;
+		}
+		Play.Run("send " + PathOf(carrier) + " OnMouseUp", "send " + PathOf(mate) + " OnMouseUp");
+		Assert.Null(BigData._ball.transform.parent);
+		Assert.False(carrier.GetComponent<PlayerManager>().carryingObject.activeSelf);
+		Play.Run("frames 60");
+		Assert.Equal(mate, Rink.carryingPlayer);
+		Assert.Equal(mate.transform, BigData._ball.transform.parent);
+	}
+
+	[Fact]
+	public void AnAttackHitsAndCounts()
+	{
+		ExhibitionRink();
+		for (int turn = 0; turn < 12; turn++)
+		{
+			GameObject unit = System.Array.Find(Grid.visitorPlayers, v => v.activeSelf);
+			if (Grid.selectedPlayer != unit) Play.Run("send " + PathOf(unit) + " OnMouseUp");
+			GameObject enemy = System.Array.Find(Grid.homePlayers, h => h.GetComponent<PlayerManager>().attackedObject.activeSelf);
+			if (enemy == null)
+			{
+				Vector3 target = Grid.homePlayers[0].transform.position;
+				Step(unit, p => -Vector3.Distance(Grid.gridTiles[p[0], p[1]].transform.position, target));
+				continue;
+			}
+			PlayerManager victim = enemy.GetComponent<PlayerManager>();
+			int health = victim.health;
+			int id = unit.GetComponent<PlayerManager>().playerId;
+			int hits = Rink.visitorGameStats[id].hits;
+			Play.Run("send " + PathOf(enemy) + " OnMouseUp");
+			Assert.NotNull(Play.Shown("Rink(Clone)/Canvas/Popup(Clone)"));
+			if (Rink.visitorGameStats[id].hits == hits) continue;
+			Assert.True(victim.health < health);
+			Assert.Matches(@"Rink\(Clone\)/Canvas/Popup\(Clone\)(\[\d+\])?: -\d+", Play.Run("show"));
+			int knockouts = 0;
+			foreach (PlayerStats stats in Rink.visitorGameStats) knockouts += stats.knockouts;
+			Assert.Equal(System.Array.FindAll(Grid.homePlayers, h => !h.activeSelf).Length, knockouts);
+			return;
+		}
+		Assert.Fail("no hit landed");
+	}
+
+	[Fact]
+	public void ACarrierInTheScorelineScores()
+	{
+		ExhibitionRink();
+		GiveBall(Grid.visitorPlayers[3]);
+		GameObject carrier = null;
+		Player scorer = null;
+		for (int turn = 0; turn < 30 && Play.Shown("Rink(Clone)/Canvas/Scoreboard/VisitorScore") == "0"; turn++)
+		{
+			// A hemmed-in carrier may pass when the AI plays it: the new carrier walks on.
+			carrier = Rink.carryingPlayer;
+			Assert.Equal(Rink.rinkinfo.visitorTeam, carrier.GetComponent<PlayerManager>().team);
+			carrier.GetComponent<PlayerManager>().health = 10000;
+			scorer = carrier.GetComponent<PlayerManager>().playerInfo;
+			// Forward, and along the line toward a free tile of the scoreline's first column.
+			Step(carrier, p =>
+			{
+				int gap = 9;
+				for (int row = 0; row < 6; row++)
+				{
+					if (Grid.gridTiles[8, row].GetComponent<TileManager>().playerOwned == null) gap = Mathf.Min(gap, Mathf.Abs(p[1] - row));
+				}
+				return p[0] * 10 - gap;
+			});
+		}
+		Assert.Equal("1", Play.Shown("Rink(Clone)/Canvas/Scoreboard/VisitorScore"));
+		Assert.StartsWith("TOUCHDOWN !!!\n" + scorer.name, Host.Find("Rink(Clone)/Canvas/Scoreboard/Marquee").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal(1, Rink.visitorGameStats[System.Array.IndexOf(BigData._teamManager.GetComponent<TeamManager>().team[Rink.rinkinfo.visitorTeam].roster, scorer)].goals);
+		Play.Run("frames 60");
+		Assert.DoesNotContain(Grid.visitorPlayers, v => v == carrier);
+		Assert.All(Grid.visitorPlayers, v => Assert.True(PosOf(v)[0] <= 3));
+		Assert.All(Grid.homePlayers, h => Assert.True(PosOf(h)[0] >= 6));
+	}
+
+	[Fact]
+	public void AnExhibitionInAutoModeEndsAtTheTitle()
+	{
+		ExhibitionRink();
+		PlayToTheEnd();
+		Assert.Null(Host.Find("ScreenSwipe(Clone)"));
+		Play.Run("frames 100");
+		Assert.Equal("New Season", Play.Shown("Slot0/NewSeason"));
+		Assert.Equal(0, PlayerPrefs.GetInt("SeasonCreated"));
+	}
+
+	[Fact]
+	public void ALeagueGameEndsWithItsResultStatsAndGoldSaved()
+	{
+		int game = LeagueRink(false);
+		PlayToTheEnd();
+		bool home = Rink.rinkinfo.homeTeam == 0;
+		string homeScore = Play.Shown("Rink(Clone)/Canvas/Scoreboard/HomeScore"), visitorScore = Play.Shown("Rink(Clone)/Canvas/Scoreboard/VisitorScore");
+		Assert.Equal(homeScore, Play.Shown("ScreenSwipe(Clone)/Anim/HomeScore"));
+		Assert.Equal(visitorScore, Play.Shown("ScreenSwipe(Clone)/Anim/VisitorScore"));
+		PlayerStats[] stats = home ? Rink.homeGameStats : Rink.visitorGameStats;
+		int goals = int.Parse(home ? homeScore : visitorScore), hits = 0;
+		foreach (PlayerStats s in stats) hits += s.hits;
+		// Team 0 owns the Golden Purse: +25 % on goldPerGoal 10.
+		int gold = 100 + Mathf.RoundToInt(goals * 10 * 1.25f);
+		Assert.Equal(gold, Season.playerGold);
+
+		Play.Run("send ScreenSwipe(Clone)/Anim OnSetOnTap", "send ScreenSwipe(Clone)/Anim OnSelfDestroy", "frames 2");
+		Assert.Null(Host.Find("Rink(Clone)"));
+		Assert.Equal(1, PlayerPrefs.GetInt("S0G" + game + "cmp"));
+		Assert.Equal(homeScore, PlayerPrefs.GetInt("S0G" + game + "hsc").ToString());
+		Assert.Equal(visitorScore, PlayerPrefs.GetInt("S0G" + game + "vsc").ToString());
+		Assert.Equal(gold, PlayerPrefs.GetInt("S0playerGold"));
+		int savedGoals = 0, savedHits = 0;
+		for (int j = 0; j < 5; j++)
+		{
+			savedGoals += PlayerPrefs.GetInt("S0T0P" + j + "gol");
+			savedHits += PlayerPrefs.GetInt("S0T0P" + j + "hit");
+			Assert.Equal(PlayerPrefs.GetInt("S0T0P" + j + "mhp"), PlayerPrefs.GetInt("S0T0P" + j + "chp"));
+		}
+		Assert.Equal(goals, savedGoals);
+		Assert.Equal(hits, savedHits);
+		Assert.True(PlayerPrefs.GetInt("S0T0win") + PlayerPrefs.GetInt("S0T0los") + PlayerPrefs.GetInt("S0T0tie") == 1);
+		GameInfo next = BigData._mapManager.GetComponent<MapManager>().playerMapObject.GetComponent<PlayerMapManager>().nextGame;
+		Assert.Same(Season.seasonCalendar[System.Array.FindIndex(Season.seasonCalendar, g => !g.complete)], next);
+		Assert.True(Host.Find("Canvas/UIGroup").activeSelf);
+	}
+
+	[Fact]
+	public void ThePodiumFollowsTheLastGame()
+	{
+		LeagueRink(true);
+		PlayToTheEnd();
+		Play.Run("send ScreenSwipe(Clone)/Anim OnSetOnTap", "frames 1");
+		Assert.Equal(League.TeamNames[3], Play.Shown("Podium/TeamName"));
+		Assert.Equal(999, PlayerPrefs.GetInt("S0playerTeam"));
+		Play.Run("send RebootButton OnRebootGame", "frames 1");
+		Assert.Equal("New Season", Play.Shown("Slot0/NewSeason"));
+	}
+
+	[Fact]
+	public void SpawnTeamSpawnsTheTeamsAgain()
+	{
+		ExhibitionRink();
+		GameObject[] old = Grid.visitorPlayers;
+		Play.Run("gui Spawn team", "frames 40");
+		Assert.NotSame(old, Grid.visitorPlayers);
+		Assert.Equal(20, Play.Run("list Rink(Clone)/Grid").Split('\n').Length - 67);
+		Assert.All(Grid.visitorPlayers, v => Assert.NotNull(v.GetComponent<PlayerManager>().FindParentTile()));
+	}
+}
