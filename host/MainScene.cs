@@ -78,7 +78,7 @@ public static class MainScene
 		mm.mapObject = Places();
 		mm.monsterEncounterOdds = 0.02f;
 		mm.monsterMin = 2;
-		mm.monsterMax = 4;
+		mm.monsterMax = 5;
 		mm.monstersList = new[]
 		{
 			Monster("Slime", 12, 4, false), Monster("Wolf", 18, 8, false),

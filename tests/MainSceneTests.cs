@@ -10,7 +10,7 @@ public class MainSceneTests
 	static TeamManager Teams { get { return Host.Find("TeamManager").GetComponent<TeamManager>(); } }
 
 	/// <summary>From the title: an empty slot, a team, start; the team stands at 126,124.</summary>
-	static void NewSeason(int team)
+	internal static void NewSeason(int team)
 	{
 		Play.Start();
 		Play.Run("send Slot0 OnMouseDown", "send TeamPicker/Team" + team + " OnInitInfoPopup", "active TeamPicker/InfoPopup 1",
