@@ -95,11 +95,10 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-		public string state;
+		string state;
 
 		public void SetBool(string parameter, bool value) { parameters[parameter] = value; }
 		public void SetInteger(string parameter, int value) { parameters[parameter] = value; }
-		public bool GetBool(string parameter) { object v; return parameters.TryGetValue(parameter, out v) && (bool)v; }
 		public void Play(string stateName) { state = stateName; }
 	}
 
@@ -108,12 +107,8 @@ namespace UnityEngine
 	{
 		public float volume = 1f;
 		public float time;
-		public AudioClip lastPlayed;
 
-		public void PlayOneShot(AudioClip clip)
-		{
-			if (enabled) lastPlayed = clip;
-		}
+		public void PlayOneShot(AudioClip clip) { }
 
 		public void PlayDelayed(float delay) { }
 	}

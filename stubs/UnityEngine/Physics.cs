@@ -57,8 +57,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
 	}
 
 	public static class Physics
@@ -198,8 +196,6 @@ namespace UnityEngine
 				if (miss || near > far || near < 0 || near >= best) continue;
 				best = near;
 				hitInfo.collider = c;
-				hitInfo.distance = near;
-				hitInfo.point = origin + dir * near;
 			}
 			return hitInfo.collider != null;
 		}
