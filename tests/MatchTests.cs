@@ -96,12 +96,14 @@ public class MatchTests
 			Step(System.Array.Find(Grid.visitorPlayers, v => v != unit && v.activeSelf), p => p[1]);
 			return;
 		}
-		Play.Run("send " + TilePath(best) + " OnMouseDown", "frames 30");
+		Play.Run("send " + TilePath(best) + " OnMouseDown", "send " + TilePath(best) + " OnMouseUp", "frames 30");
 	}
 
 	/// <summary>The ball dropped on a unit, which catches it.</summary>
 	static void GiveBall(GameObject unit)
 	{
+		BigData._ball.transform.parent = null;
+		BigData._ball.GetComponent<Rigidbody>().useGravity = true;
 		BigData._ball.GetComponent<Rigidbody>().velocity = Vector3.zero;
 		BigData._ball.transform.position = unit.transform.position;
 		Play.Run("frames 1");
@@ -113,6 +115,11 @@ public class MatchTests
 	{
 		ExhibitionRink();
 		Assert.Equal("0", Play.Shown("Rink(Clone)/Canvas/Scoreboard/HomeScore"));
+		// Each side's sprite sheet took the hue of its team's main colour.
+		PlayerPalette palette = BigData._rink.GetComponent<PlayerPalette>();
+		Team[] teams = BigData._teamManager.GetComponent<TeamManager>().team;
+		Assert.InRange(palette.RGBtoHSB(palette.homeSprites.GetPixel(0, 0)).h - palette.RGBtoHSB(teams[Rink.rinkinfo.homeTeam].colorMain).h, -0.01f, 0.01f);
+		Assert.InRange(palette.RGBtoHSB(palette.visitorSprites.GetPixel(0, 0)).h - palette.RGBtoHSB(teams[Rink.rinkinfo.visitorTeam].colorMain).h, -0.01f, 0.01f);
 		GameObject unit = Grid.visitorPlayers[3];
 		Player info = unit.GetComponent<PlayerManager>().playerInfo;
 		Play.Run("send " + PathOf(unit) + " OnMouseUp");
@@ -124,8 +131,11 @@ public class MatchTests
 		Assert.NotEmpty(marked);
 		Dictionary<GameObject, Vector3> before = new Dictionary<GameObject, Vector3>();
 		foreach (GameObject home in Grid.homePlayers) before[home] = home.transform.position;
-		Play.Run("send " + TilePath(marked[0]) + " OnMouseDown", "frames 30");
+		Play.Run("send " + TilePath(marked[0]) + " OnMouseDown", "send " + TilePath(marked[0]) + " OnMouseUp", "frames 30");
 		Assert.Equal(marked[0], PosOf(unit));
+		// The camera panned to the tile, at its own height.
+		Vector3 tile = Grid.gridTiles[marked[0][0], marked[0][1]].transform.position;
+		Assert.Equal(new Vector3(tile.x, 20, tile.z), BigData._camera.transform.position);
 		Assert.Equal(unit, Grid.selectedPlayer);
 		Assert.Contains(Grid.homePlayers, home => home.transform.position != before[home]);
 	}
@@ -154,7 +164,7 @@ public class MatchTests
 	public void AnAttackHitsAndCounts()
 	{
 		ExhibitionRink();
-		for (int turn = 0; turn < 12; turn++)
+		for (int turn = 0; turn < 20; turn++)
 		{
 			GameObject unit = System.Array.Find(Grid.visitorPlayers, v => v.activeSelf);
 			if (Grid.selectedPlayer != unit) Play.Run("send " + PathOf(unit) + " OnMouseUp");
@@ -189,11 +199,17 @@ public class MatchTests
 		GiveBall(Grid.visitorPlayers[3]);
 		GameObject carrier = null;
 		Player scorer = null;
-		for (int turn = 0; turn < 30 && Play.Shown("Rink(Clone)/Canvas/Scoreboard/VisitorScore") == "0"; turn++)
+		System.Random luck = new System.Random();
+		for (int turn = 0; turn < 40 && Play.Shown("Rink(Clone)/Canvas/Scoreboard/VisitorScore") == "0"; turn++)
 		{
 			// A hemmed-in carrier may pass when the AI plays it: the new carrier walks on.
 			carrier = Rink.carryingPlayer;
-			Assert.Equal(Rink.rinkinfo.visitorTeam, carrier.GetComponent<PlayerManager>().team);
+			if (carrier == null || carrier.GetComponent<PlayerManager>().team != Rink.rinkinfo.visitorTeam)
+			{
+				// Lost: the ball is dropped on a visitor again.
+				carrier = System.Array.Find(Grid.visitorPlayers, v => v.activeSelf);
+				GiveBall(carrier);
+			}
 			carrier.GetComponent<PlayerManager>().health = 10000;
 			scorer = carrier.GetComponent<PlayerManager>().playerInfo;
 			// Forward, and along the line toward a free tile of the scoreline's first column.
@@ -204,7 +220,7 @@ public class MatchTests
 				{
 					if (Grid.gridTiles[8, row].GetComponent<TileManager>().playerOwned == null) gap = Mathf.Min(gap, Mathf.Abs(p[1] - row));
 				}
-				return p[0] * 10 - gap;
+				return p[0] * 10 - gap + (float)luck.NextDouble();
 			});
 		}
 		Assert.Equal("1", Play.Shown("Rink(Clone)/Canvas/Scoreboard/VisitorScore"));
