@@ -44,4 +44,32 @@ public static class Common
 		mm.fadeDelay = 1f;
 		return go;
 	}
+
+	/// <summary>
+	/// Root "Camera" (tagged MainCamera) at a height over the origin: Camera, CameraManager,
+	/// DragManager and SpawnPrefab, which spawns its prefab at once in an exhibition.
+	/// </summary>
+	public static GameObject Camera(float height, bool exhibition)
+	{
+		GameObject go = B.Obj("Camera", null, new Vector3(0, height, 0));
+		go.tag = "MainCamera";
+		go.AddComponent<Camera>().orthographicSize = 5f;
+		CameraManager cm = B.Add<CameraManager>(go);
+		cm.panSpeedMultiplier = 2f;
+		cm.panFrictionMultiplier = 1f;
+		cm.minPanSpeed = 2f;
+		cm.resoCheckDelay = 1f;
+		cm.zoomAdjustRatio = 0.5f;
+		DragManager dm = B.Add<DragManager>(go);
+		dm.dragAmplifierHoriz = 0.02f;
+		dm.dragAmplifierVerti = 0.02f;
+		dm.dragLerpSpeed = 20f;
+		dm.dragLimitHoriz = 5f;
+		dm.dragLimitVerti = 3f;
+		SpawnPrefab sp = B.Add<SpawnPrefab>(go);
+		sp.isExhibition = exhibition;
+		sp.stuffIsSpawned = !exhibition;
+		sp.rinkinfo = new RinkInfo();
+		return go;
+	}
 }

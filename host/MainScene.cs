@@ -20,7 +20,7 @@ public static class MainScene
 		GameObject map = Map();
 		GameObject season = League.SeasonManager(false);
 		GameObject player = PlayerMap();
-		GameObject cam = CameraObj();
+		GameObject cam = Common.Camera(200, false);
 		RinkPrefabs.Build();
 		cam.GetComponent<SpawnPrefab>().prefabToSpawn = RinkPrefabs.Swipe;
 
@@ -250,29 +250,6 @@ public static class MainScene
 		pm.hpBarBg = B.SpriteObj("HPBar", go);
 		pm.hpBarBar = B.SpriteObj("Bar", pm.hpBarBg);
 		B.Add<HPBarManager>(pm.hpBarBar);
-		return go;
-	}
-
-	static GameObject CameraObj()
-	{
-		GameObject go = B.Obj("Camera", null, new Vector3(0, 200, 0));
-		go.tag = "MainCamera";
-		go.AddComponent<Camera>().orthographicSize = 5f;
-		CameraManager cm = B.Add<CameraManager>(go);
-		cm.panSpeedMultiplier = 2f;
-		cm.panFrictionMultiplier = 1f;
-		cm.minPanSpeed = 2f;
-		cm.resoCheckDelay = 1f;
-		cm.zoomAdjustRatio = 0.5f;
-		DragManager dm = B.Add<DragManager>(go);
-		dm.dragAmplifierHoriz = 0.02f;
-		dm.dragAmplifierVerti = 0.02f;
-		dm.dragLerpSpeed = 20f;
-		dm.dragLimitHoriz = 5f;
-		dm.dragLimitVerti = 3f;
-		SpawnPrefab sp = B.Add<SpawnPrefab>(go);
-		sp.stuffIsSpawned = true;
-		sp.rinkinfo = new RinkInfo();
 		return go;
 	}
 
