@@ -55,8 +55,8 @@ namespace UnityEngine
 
 		public Color GetPixel(int x, int y)
 		{
-			x = Mathf.Clamp(x, 0, width - 1);
-			y = Mathf.Clamp(y, 0, height - 1);
+			x = Math.Clamp(x, 0, width - 1);
+			y = Math.Clamp(y, 0, height - 1);
 			return pixels[y * width + x];
 		}
 

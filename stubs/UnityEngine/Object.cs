@@ -82,8 +82,6 @@ namespace UnityEngine
 		internal Transform _transform;
 		internal readonly List<Component> components = new List<Component>();
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -248,11 +246,6 @@ namespace UnityEngine
 			if (_parent != null) _parent.children.Add(this);
 			if (worldPositionStays) position = world;
 			if (was != gameObject.activeInHierarchy) EngineLoop.ActivationChanged(gameObject, !was);
-		}
-
-		public void SetParent(Transform newParent)
-		{
-			SetParent(newParent, true);
 		}
 
 		public void LookAt(Vector3 target)
