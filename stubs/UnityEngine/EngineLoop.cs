@@ -15,7 +15,7 @@ namespace UnityEngine
 	{
 		/// <summary>The host's builder for each scene name.</summary>
 		public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
-		public static int FrameCount;
+		internal static int FrameCount;
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();

@@ -94,7 +94,7 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 
-		public bool activeInHierarchy
+		internal bool activeInHierarchy
 		{
 			get { return active && (_transform.parent == null || _transform.parent.gameObject.activeInHierarchy); }
 		}

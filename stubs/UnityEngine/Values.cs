@@ -197,7 +197,7 @@ namespace UnityEngine
 	{
 		/// <summary>A fixed step: one FixedUpdate and one Update a frame.</summary>
 		public static float deltaTime { get { return 0.02f; } }
-		public static float time;
+		internal static float time;
 	}
 
 	public static class Screen
