@@ -196,33 +196,13 @@ public class MatchTests
 	public void ACarrierInTheScorelineScores()
 	{
 		ExhibitionRink();
-		GiveBall(Grid.visitorPlayers[3]);
-		GameObject carrier = null;
-		Player scorer = null;
-		System.Random luck = new System.Random();
-		for (int turn = 0; turn < 40 && Play.Shown("Rink(Clone)/Canvas/Scoreboard/VisitorScore") == "0"; turn++)
-		{
-			// A hemmed-in carrier may pass when the AI plays it: the new carrier walks on.
-			carrier = Rink.carryingPlayer;
-			if (carrier == null || carrier.GetComponent<PlayerManager>().team != Rink.rinkinfo.visitorTeam)
-			{
-				// Lost: the ball is dropped on a visitor again.
-				carrier = System.Array.Find(Grid.visitorPlayers, v => v.activeSelf);
-				GiveBall(carrier);
-			}
-			carrier.GetComponent<PlayerManager>().health = 10000;
-			scorer = carrier.GetComponent<PlayerManager>().playerInfo;
-			// Forward, and along the line toward a free tile of the scoreline's first column.
-			Step(carrier, p =>
-			{
-				int gap = 9;
-				for (int row = 0; row < 6; row++)
-				{
-					if (Grid.gridTiles[8, row].GetComponent<TileManager>().playerOwned == null) gap = Mathf.Min(gap, Mathf.Abs(p[1] - row));
-				}
-				return p[0] * 10 - gap + (float)luck.NextDouble();
-			});
-		}
+		// Alone on the rink, so that no other unit's dice stand in its way.
+		GameObject carrier = Grid.visitorPlayers[3];
+		foreach (GameObject unit in Grid.homePlayers) Play.KnockOut(unit);
+		foreach (GameObject unit in Grid.visitorPlayers) if (unit != carrier) Play.KnockOut(unit);
+		GiveBall(carrier);
+		Player scorer = carrier.GetComponent<PlayerManager>().playerInfo;
+		for (int turn = 0; turn < 20 && Play.Shown("Rink(Clone)/Canvas/Scoreboard/VisitorScore") == "0"; turn++) Step(carrier, p => p[0]);
 		Assert.Equal("1", Play.Shown("Rink(Clone)/Canvas/Scoreboard/VisitorScore"));
 		Assert.StartsWith("TOUCHDOWN !!!\n" + scorer.name, Host.Find("Rink(Clone)/Canvas/Scoreboard/Marquee").GetComponent<UnityEngine.UI.Text>().text);
 		Assert.Equal(1, Rink.visitorGameStats[System.Array.IndexOf(BigData._teamManager.GetComponent<TeamManager>().team[Rink.rinkinfo.visitorTeam].roster, scorer)].goals);

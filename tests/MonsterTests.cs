@@ -62,11 +62,15 @@ public class MonsterTests
 		Assert.InRange(grid.homePlayers.Length, 2, 5);
 		Assert.Equal(1, grid.homePlayers[0].GetComponent<PlayerManager>().monsterType);
 
-		Play.Run("send Rink(Clone) OnToggleAuto");
-		Until(() => Host.Find("ScreenSwipe(Clone)") != null, 4000);
-		int gold = grid.homePlayers.Select(m => m.GetComponent<PlayerManager>()).Where(m => m.health <= 0).Sum(m => 100 * (m.monsterType + 1));
+		// Through the game's own hit path, where a hit may be dodged: one of the team is hurt, then
+		// every monster is knocked out, and the after-battle swipe comes.
 		PlayerManager[] team = grid.visitorPlayers.Select(p => p.GetComponent<PlayerManager>()).ToArray();
-		int[] health = team.Select(p => Math.Max(1, p.health)).ToArray();
+		for (int i = 0; i < 100 && team[0].health == team[0].maxHealth; i++) team[0].SendMessage("OnGetAttacked", 5);
+		foreach (GameObject monster in grid.homePlayers) Play.KnockOut(monster);
+		Play.Run("frames 1");
+		int gold = grid.homePlayers.Sum(m => 100 * (m.GetComponent<PlayerManager>().monsterType + 1));
+		int[] health = team.Select(p => p.health).ToArray();
+		Assert.True(health[0] < team[0].maxHealth);
 		Tap();
 		Assert.Equal(100 + gold, PlayerPrefs.GetInt("S0playerGold"));
 		for (int i = 0; i < team.Length; i++) Assert.Equal(health[i], PlayerPrefs.GetInt("S0T1P" + team[i].playerId + "chp"));

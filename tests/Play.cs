@@ -29,6 +29,12 @@ public static class Play
 		return output.ToString();
 	}
 
+	/// <summary>Knocks a unit out through the game's own hit path; a hit may be dodged, so it hits until one lands.</summary>
+	public static void KnockOut(GameObject unit)
+	{
+		for (int i = 0; i < 100 && unit.activeSelf; i++) unit.SendMessage("OnGetAttacked", 1000);
+	}
+
 	/// <summary>The line that `show` prints for one object path, or null.</summary>
 	public static string Shown(string path)
 	{
