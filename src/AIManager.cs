@@ -285,9 +285,7 @@ public class AIManager : MonoBehaviour
 					{
 						moveX = players[i].GetComponent<PlayerManager>().FindParentTile().GetComponent<TileManager>().tilePos[0] + Mathf.RoundToInt(moveVector.x);
 						moveY = players[i].GetComponent<PlayerManager>().FindParentTile().GetComponent<TileManager>().tilePos[1] + Mathf.RoundToInt(moveVector.y);
-						// Row and column 0 are rejected here, unlike in ChaseTheBall, so chasers
-						// never step onto the first row or column.
-						if (moveX > 0 && moveX < BigData._grid.GetComponent<GridManager>().gridSize.x && moveY > 0 && moveY < BigData._grid.GetComponent<GridManager>().gridSize.y)
+						if (moveX >= 0 && moveX < BigData._grid.GetComponent<GridManager>().gridSize.x && moveY >= 0 && moveY < BigData._grid.GetComponent<GridManager>().gridSize.y)
 						{
 							if (BigData._grid.GetComponent<GridManager>().gridTiles[moveX, moveY].GetComponent<TileManager>().playerOwned == null)
 							{

@@ -60,9 +60,9 @@ public class BallManager : MonoBehaviour
 			if (transform.position.y > hiLimit)
 			{
 				Vector3 tmpVector = GetComponent<Rigidbody>().velocity;
-				// The new velocity is -0.5*v*|v|: 4 becomes -8, 1 becomes -0.5, so fast climbs
-				// reverse hard and slow ones ease off.
-				tmpVector.y = tmpVector.y * (Mathf.Abs(tmpVector.y) * -0.5f); 
+				// The new velocity is the lower of v and -0.5*v: a climb of 4 turns into a fall of 2,
+				// and a fall goes on as it is.
+				tmpVector.y = Mathf.Min(tmpVector.y, tmpVector.y * -0.5f); 
 				GetComponent<Rigidbody>().velocity = tmpVector;
 			}
 			// Outside a 100-unit box the ball returns to its start and the scoreboard shows a
@@ -104,6 +104,13 @@ public class BallManager : MonoBehaviour
 						GetComponent<Rigidbody>().velocity = Vector3.zero;
 						BigData._rink.GetComponent<RinkManager>().scoreboard.SendMessage("OnDisplayMarquise", "OUT OF BOUNDS!");
 					}
+					freezeCheckLastPos = transform.position;
+				}
+				else
+				{
+					// A carried ball keeps the check's start with it, so a pass is measured from
+					// where it was thrown.
+					freezeCheckTimer = 0;
 					freezeCheckLastPos = transform.position;
 				}
 			}
@@ -204,7 +211,8 @@ public class BallManager : MonoBehaviour
 			else
 			{
 
-				// A repeat scorer already in the queue swaps places with the current head.
+				// A repeat scorer already in the queue swaps places with the current head; one
+				// already at the head is ignored.
 				if (hasDupePoint && pointsQueue[0] != pointsHolder)
 				{
 					GameObject tmpObject = null;
@@ -221,7 +229,7 @@ public class BallManager : MonoBehaviour
 						}	
 					}
 				}
-				else
+				else if (!hasDupePoint)
 				{
 					//just reorder
 					for (int i=pointsQueueSize-1;i>0;i--)

@@ -26,8 +26,9 @@ public class GridManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		// gridSize is a float vector, so it is floored for the array bounds; a size of 10.7 by 6.2
-		// gives a 10 by 6 array.
+		// gridSize is a float vector, so it is floored for the array bounds and every loop over the
+		// grid; a size of 10.7 by 6.2 gives a 10 by 6 grid.
+		gridSize = new Vector2(Mathf.Floor(gridSize.x), Mathf.Floor(gridSize.y));
 		gridTiles = new GameObject[Mathf.FloorToInt(gridSize.x), Mathf.FloorToInt(gridSize.y)];
 		OnSpawnGrid();
 	}
@@ -125,7 +126,7 @@ public class GridManager : MonoBehaviour {
 							gridTiles[Mathf.RoundToInt(gridSize.x) - j - 1, k].GetComponent<TileManager>().onTheMove = true;
 							myClone.GetComponent<PlayerManager>().playerInfo = BigData._teamManager.GetComponent<TeamManager>().team[BigData._rink.GetComponent<RinkManager>().rinkinfo.homeTeam].roster[i];
 							myClone.GetComponent<PlayerManager>().health = myClone.GetComponent<PlayerManager>().playerInfo.statHealth;
-							myClone.GetComponent<PlayerManager>().maxHealth = myClone.GetComponent<PlayerManager>().playerInfo.statHealth;
+							myClone.GetComponent<PlayerManager>().maxHealth = myClone.GetComponent<PlayerManager>().playerInfo.statMaxHealth;
 							myClone.GetComponent<PlayerManager>().team = BigData._rink.GetComponent<RinkManager>().rinkinfo.homeTeam;
 							myClone.GetComponent<PlayerManager>().spriteObject.GetComponent<SpriteRenderer>().sprite = BigData._teamManager.GetComponent<TeamManager>().team[myClone.GetComponent<PlayerManager>().team].spriteSample;
 							myClone.gameObject.name = myClone.GetComponent<PlayerManager>().playerInfo.name;
@@ -178,7 +179,7 @@ public class GridManager : MonoBehaviour {
 				// The first monster is always monsterType 1; the rest are random picks from
 				// monstersList.
 				if (i != 0) {
-					monsterType = Mathf.FloorToInt(Random.value * BigData._mapManager.GetComponent<MapManager>().monstersList.Length);
+					monsterType = Random.Range(0, BigData._mapManager.GetComponent<MapManager>().monstersList.Length);
 				} else { monsterType = 1; }
 				// Column and row indices advance together and wrap separately, so monsters walk a
 				// diagonal through the shuffled lists; once the count passes the shorter list,
@@ -233,7 +234,7 @@ public class GridManager : MonoBehaviour {
 						gridTiles[j,k].GetComponent<TileManager>().onTheMove = true;
 						myClone.GetComponent<PlayerManager>().playerInfo = BigData._teamManager.GetComponent<TeamManager>().team[BigData._rink.GetComponent<RinkManager>().rinkinfo.visitorTeam].roster[i];
 						myClone.GetComponent<PlayerManager>().health = myClone.GetComponent<PlayerManager>().playerInfo.statHealth;
-						myClone.GetComponent<PlayerManager>().maxHealth = myClone.GetComponent<PlayerManager>().playerInfo.statHealth;
+						myClone.GetComponent<PlayerManager>().maxHealth = myClone.GetComponent<PlayerManager>().playerInfo.statMaxHealth;
 						myClone.GetComponent<PlayerManager>().team = BigData._rink.GetComponent<RinkManager>().rinkinfo.visitorTeam;
 						myClone.GetComponent<PlayerManager>().spriteObject.GetComponent<SpriteRenderer>().sprite = BigData._teamManager.GetComponent<TeamManager>().team[myClone.GetComponent<PlayerManager>().team].spriteSample;
 						myClone.gameObject.name = myClone.GetComponent<PlayerManager>().playerInfo.name;

@@ -38,16 +38,15 @@ public class NamesDB : MonoBehaviour
 				
 			}
 		}
-		// Random.value can be 1, which makes index equal Length and overruns the array; an empty
-		// list throws too.
-		int index = Mathf.FloorToInt (Random.value * raceNames [raceID].firstNamePre.Length);
+		// Random.Range stops below Length; an empty list throws.
+		int index = Random.Range (0, raceNames [raceID].firstNamePre.Length);
 		
 		returnName += raceNames [raceID].firstNamePre [index];
-		index = Mathf.FloorToInt (Random.value * raceNames [raceID].firstNameSuf.Length);
+		index = Random.Range (0, raceNames [raceID].firstNameSuf.Length);
 		returnName = returnName + raceNames [raceID].firstNameSuf [index] + " ";
-		index = Mathf.FloorToInt (Random.value * raceNames [raceID].lastNamePre.Length);
+		index = Random.Range (0, raceNames [raceID].lastNamePre.Length);
 		returnName += raceNames [raceID].lastNamePre [index];
-		index = Mathf.FloorToInt (Random.value * raceNames [raceID].lastNameSuf.Length);
+		index = Random.Range (0, raceNames [raceID].lastNameSuf.Length);
 		returnName += raceNames [raceID].lastNameSuf [index];
 		return returnName;
 	}

@@ -203,9 +203,9 @@ public class PlayerManager : MonoBehaviour {
 
 				// attack
 				if (attackedObject.activeSelf) {
-					// A target with higher initiative than the attacker tries to pass the ball to
+					// A carrier with higher initiative than the attacker tries to pass the ball to
 					// a safe teammate before the hit lands.
-					if (playerInfo.initiative > BigData._grid.GetComponent<GridManager> ().selectedPlayer.GetComponent<PlayerManager> ().playerInfo.initiative) {
+					if (BigData._rink.GetComponent<RinkManager> ().carryingPlayer == gameObject && playerInfo.initiative > BigData._grid.GetComponent<GridManager> ().selectedPlayer.GetComponent<PlayerManager> ().playerInfo.initiative) {
 						GameObject safePlayer = FindRandomSafePlayer (true);
 						if (safePlayer != null && safePlayer != gameObject) {
 							safePlayer.GetComponent<PlayerManager> ().receivingPass = true;
@@ -522,10 +522,10 @@ public class PlayerManager : MonoBehaviour {
 			AttackClosestEnemyWithZeroAggro ();
 		}
 		if (actionName == "ShootArrow" && !arrowObject.activeSelf) {
-			arrowObject.SetActive (true);
 
 			GameObject enemyTeam = FindClosestEnemyWithZeroAggro (BigData._grid.GetComponent<GridManager> ().visitorPlayers);
 			if (Vector3.Distance (transform.position, enemyTeam.transform.position) < 6) {
+				arrowObject.SetActive (true);
 				arrowObject.SendMessage ("OnThrowBall", enemyTeam);
 				OnPlaySound ("arrow");
 			} else {
@@ -908,12 +908,11 @@ public class PlayerManager : MonoBehaviour {
 
 	void OnPlaySoundFromPool(AudioClip[] sounds) {
 		// Picks a random clip index from the pool. An empty pool has no valid index.
-		int randomNbr = Mathf.FloorToInt(Random.value * sounds.Length);
+		int randomNbr = Random.Range(0, sounds.Length);
 		float delayRandom = Random.value * maxAudioDelay;
 
-		// Starts the source after a random delay of up to maxAudioDelay, then layers the chosen
-		// clip on top as a one-shot.
+		// Plays the chosen clip after a random delay of up to maxAudioDelay.
+		GetComponent<AudioSource> ().clip = sounds [randomNbr];
 		GetComponent<AudioSource> ().PlayDelayed (delayRandom);
-		GetComponent<AudioSource> ().PlayOneShot (sounds [randomNbr]);
 	}
 }

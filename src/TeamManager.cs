@@ -75,7 +75,7 @@ public class TeamManager : MonoBehaviour {
 				// Jerseys grow by a random step each, so they are strictly increasing, never
 				// duplicated. With 5 players and maxJerseyNumber 100 each step is 1..20 (integer
 				// division), giving at most 100.
-				jersey[j] = Mathf.CeilToInt(UnityEngine.Random.value * (100/nbrPlayersPerTeam));
+				jersey[j] = Mathf.CeilToInt(UnityEngine.Random.value * (maxJerseyNumber/nbrPlayersPerTeam));
 			} else {
 				jersey[j] = jersey[j-1] + Mathf.CeilToInt(UnityEngine.Random.value * (maxJerseyNumber/nbrPlayersPerTeam));
 			}

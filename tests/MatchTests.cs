@@ -110,6 +110,15 @@ public class MatchTests
 		Assert.Equal(unit, Rink.carryingPlayer);
 	}
 
+	/// <summary>Moves a unit to a tile as the AI does (the tile taken, the unit walking there).</summary>
+	internal static void Place(GameObject unit, int x, int y)
+	{
+		unit.GetComponent<PlayerManager>().FindParentTile().GetComponent<TileManager>().playerOwned = null;
+		Grid.gridTiles[x, y].GetComponent<TileManager>().playerOwned = unit;
+		Grid.gridTiles[x, y].GetComponent<TileManager>().onTheMove = true;
+		Play.Run("frames 50");
+	}
+
 	[Fact]
 	public void SelectingAndMovingPlaysTheAIRound()
 	{
@@ -141,6 +150,18 @@ public class MatchTests
 	}
 
 	[Fact]
+	public void AFractionalGridSizeMakesTheFlooredGrid()
+	{
+		Play.Start();
+		Play.Run("send Exhibition OnLaunchGame", "frames 2");
+		Host.Find("Prefabs/Rink/Grid").GetComponent<GridManager>().gridSize = new Vector2(10.5f, 6.5f);
+		Play.Run("send ScreenSwipe(Clone)/Anim OnSetOnTap", "send ScreenSwipe(Clone)/Anim OnSelfDestroy", "frames 40");
+		Assert.Equal(60, System.Array.FindAll(Play.Run("list Rink(Clone)/Grid").Split('\n'), l => l.StartsWith("Tile(Clone)")).Length);
+		Assert.All(Grid.homePlayers, h => Assert.NotNull(h.GetComponent<PlayerManager>().FindParentTile()));
+		Assert.All(Grid.visitorPlayers, v => Assert.NotNull(v.GetComponent<PlayerManager>().FindParentTile()));
+	}
+
+	[Fact]
 	public void ThePassFliesToTheTeammate()
 	{
 		ExhibitionRink();
@@ -158,6 +179,26 @@ public class MatchTests
 		Play.Run("frames 60");
 		Assert.Equal(mate, Rink.carryingPlayer);
 		Assert.Equal(mate.transform, BigData._ball.transform.parent);
+	}
+
+	[Fact]
+	public void ABallAboveItsCeilingFallsAndAPassAfterACarryIsNoFlyAway()
+	{
+		ExhibitionRink();
+		// Still climbing above its ceiling (its spawn height), the ball turns down at half its speed.
+		Rigidbody body = BigData._ball.GetComponent<Rigidbody>();
+		BigData._ball.transform.position = new Vector3(BigData._ball.transform.position.x, 20, BigData._ball.transform.position.z);
+		body.velocity = new Vector3(0, 4, 0);
+		Play.Run("frames 5");
+		Assert.InRange(body.velocity.y, -4f, -1f);
+		Play.Run("frames 150");
+		// Carried away from where it lay, then passed one tile: a fly-away is over 2 units in a check's second.
+		BigData._ball.GetComponent<BallManager>().freezeCheckMax = 2;
+		GameObject carrier = System.Array.Find(Grid.visitorPlayers, v => PosOf(v)[0] == 1);
+		GameObject mate = System.Array.Find(Grid.visitorPlayers, v => v != carrier && Vector3.Distance(v.transform.position, carrier.transform.position) < 1.5f);
+		GiveBall(carrier);
+		Play.Run("frames 60", "send " + PathOf(carrier) + " OnMouseUp", "send " + PathOf(mate) + " OnMouseUp", "frames 60");
+		Assert.Same(mate.transform, BigData._ball.transform.parent);
 	}
 
 	[Fact]
@@ -193,6 +234,24 @@ public class MatchTests
 	}
 
 	[Fact]
+	public void OnlyAnAttackedCarrierPassesTheBall()
+	{
+		ExhibitionRink();
+		GameObject attacker = Grid.visitorPlayers[0], carrier = Grid.visitorPlayers[1], target = Grid.homePlayers[0], mate = Grid.homePlayers[1];
+		foreach (GameObject unit in Grid.homePlayers) if (unit != target && unit != mate) Play.KnockOut(unit);
+		foreach (GameObject unit in Grid.visitorPlayers) if (unit != attacker && unit != carrier) Play.KnockOut(unit);
+		// The target, quicker than the attacker, has a free teammate ahead of it, but not the ball.
+		target.GetComponent<PlayerManager>().playerInfo.initiative = 99;
+		Place(carrier, 0, 0);
+		Place(attacker, 4, 2);
+		Place(target, 5, 2);
+		Place(mate, 2, 5);
+		GiveBall(carrier);
+		Play.Run("send " + PathOf(attacker) + " OnMouseUp", "send " + PathOf(target) + " OnMouseUp");
+		Assert.Same(carrier.transform, BigData._ball.transform.parent);
+	}
+
+	[Fact]
 	public void ACarrierInTheScorelineScores()
 	{
 		ExhibitionRink();
@@ -201,10 +260,15 @@ public class MatchTests
 		foreach (GameObject unit in Grid.homePlayers) Play.KnockOut(unit);
 		foreach (GameObject unit in Grid.visitorPlayers) if (unit != carrier) Play.KnockOut(unit);
 		GiveBall(carrier);
+		// Loose again and caught again by the same unit: it is still only the scorer, not its own assist.
+		BigData._ball.transform.parent = null;
+		BigData._ball.transform.position += new Vector3(0, 5, 0);
+		Play.Run("frames 1");
+		GiveBall(carrier);
 		Player scorer = carrier.GetComponent<PlayerManager>().playerInfo;
 		for (int turn = 0; turn < 20 && Play.Shown("Rink(Clone)/Canvas/Scoreboard/VisitorScore") == "0"; turn++) Step(carrier, p => p[0]);
 		Assert.Equal("1", Play.Shown("Rink(Clone)/Canvas/Scoreboard/VisitorScore"));
-		Assert.StartsWith("TOUCHDOWN !!!\n" + scorer.name, Host.Find("Rink(Clone)/Canvas/Scoreboard/Marquee").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal("TOUCHDOWN !!!\n" + scorer.name, Host.Find("Rink(Clone)/Canvas/Scoreboard/Marquee").GetComponent<UnityEngine.UI.Text>().text);
 		Assert.Equal(1, Rink.visitorGameStats[System.Array.IndexOf(BigData._teamManager.GetComponent<TeamManager>().team[Rink.rinkinfo.visitorTeam].roster, scorer)].goals);
 		Play.Run("frames 60");
 		Assert.DoesNotContain(Grid.visitorPlayers, v => v == carrier);

@@ -79,6 +79,26 @@ public class MonsterTests
 	}
 
 	[Fact]
+	public void AnArcherOutOfRangeKeepsItsArrowForLater()
+	{
+		MainSceneTests.NewSeason(1);
+		Map.monstersList[1].shootsArrows = true;
+		Play.Run("send Map OnStartMonsterEncounter", "frames 2");
+		Tap();
+		GridManager grid = BigData._grid.GetComponent<GridManager>();
+		PlayerManager archer = grid.homePlayers[0].GetComponent<PlayerManager>();
+		// From the far end, 6 or more from every enemy, it charges instead; within range it shoots.
+		Func<int, int> free = x => Enumerable.Range(0, 6).First(y => grid.gridTiles[x, y].GetComponent<TileManager>().playerOwned == null);
+		MatchTests.Place(archer.gameObject, 9, free(9));
+		archer.SendMessage("OnExecuteAction", "ShootArrow");
+		Play.Run("frames 2");
+		Assert.False(archer.arrowObject.activeSelf);
+		MatchTests.Place(archer.gameObject, 3, free(3));
+		archer.SendMessage("OnExecuteAction", "ShootArrow");
+		Assert.True(archer.arrowObject.GetComponent<BallManager>().beingPassed);
+	}
+
+	[Fact]
 	public void LeavingABattleEarlyGoesBackToTheMap()
 	{
 		MainSceneTests.NewSeason(1);

@@ -107,6 +107,7 @@ namespace UnityEngine
 	{
 		public float volume = 1f;
 		public float time;
+		public AudioClip clip;
 
 		public void PlayOneShot(AudioClip clip) { }
 

@@ -191,6 +191,9 @@ namespace UnityEngine
 
 		/// <summary>A number from 0 up to (not reaching) 1, in steps of 2^-24.</summary>
 		public static float value { get { return generator.Next(1 << 24) / (float)(1 << 24); } }
+
+		/// <summary>A whole number from min up to (not reaching) max; min where max is not above it.</summary>
+		public static int Range(int min, int max) { return max > min ? min + generator.Next(max - min) : min; }
 	}
 
 	public static class Time
