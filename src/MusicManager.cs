@@ -45,9 +45,9 @@ public class MusicManager : MonoBehaviour {
 					// Linear ramp, e.g. fadeDelay 2, timer 0.5, stored volume 0.8 gives 0.2.
 					track[i].gameObject.GetComponent<AudioSource>().volume = ((fadeTimer)/fadeDelay)* trackVolume[i];
 				}
-				// When trackOld equals trackCurrent this branch runs second and wins, so that
-				// track fades out.
-				if(i == trackOld)
+				// When trackOld equals trackCurrent the fade-in above is kept, so that track fades
+				// back in.
+				else if(i == trackOld)
 				{
 					track[i].gameObject.GetComponent<AudioSource>().volume = ((1.0f-(fadeTimer)/fadeDelay))* trackVolume[i];
 				}

@@ -22,6 +22,8 @@ public class QuickUISwipe : MonoBehaviour {
 		currentPos[0] = GetComponent<RectTransform>().offsetMin;
 		currentPos[1] = GetComponent<RectTransform>().offsetMax;
 		currentColor = Color.black;
+		fadingOut = false;
+		destroyTimer = 0;
 	}
 	
 	void Update () {

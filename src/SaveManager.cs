@@ -26,9 +26,8 @@ public class SaveManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Teams must be written before season stats, because both write the same
-	/// "T&lt;i&gt;P&lt;j&gt;nam" key. The season pass runs second and overwrites the roster name
-	/// with the stats name.
+	/// The roster name is kept under "T&lt;i&gt;P&lt;j&gt;nam" and the season stats name under
+	/// "T&lt;i&gt;P&lt;j&gt;snm".
 	/// </summary>
 	void OnSave () {
 		OnSaveTeams ();
@@ -110,7 +109,7 @@ public class SaveManager : MonoBehaviour {
 			PlayerPrefs.SetInt("S"+saveSlot.ToString("d")+"T"+i.ToString("d")+"gof",BigData._seasonManager.GetComponent<SeasonManager>().teamStats[i].goalsfor);
 			PlayerPrefs.SetInt("S"+saveSlot.ToString("d")+"T"+i.ToString("d")+"goa",BigData._seasonManager.GetComponent<SeasonManager>().teamStats[i].goalsagainst);
 			for (int j=0;j<BigData._teamManager.GetComponent<TeamManager>().team[i].roster.Length;j++) {
-				PlayerPrefs.SetString("S"+saveSlot.ToString("d")+"T"+i.ToString("d")+"P"+j.ToString("d")+"nam",BigData._seasonManager.GetComponent<SeasonManager>().teamStats[i].playerStats[j].name);
+				PlayerPrefs.SetString("S"+saveSlot.ToString("d")+"T"+i.ToString("d")+"P"+j.ToString("d")+"snm",BigData._seasonManager.GetComponent<SeasonManager>().teamStats[i].playerStats[j].name);
 				PlayerPrefs.SetInt("S"+saveSlot.ToString("d")+"T"+i.ToString("d")+"P"+j.ToString("d")+"gol",BigData._seasonManager.GetComponent<SeasonManager>().teamStats[i].playerStats[j].goals);
 				PlayerPrefs.SetInt("S"+saveSlot.ToString("d")+"T"+i.ToString("d")+"P"+j.ToString("d")+"ass",BigData._seasonManager.GetComponent<SeasonManager>().teamStats[i].playerStats[j].assists);
 				PlayerPrefs.SetInt("S"+saveSlot.ToString("d")+"T"+i.ToString("d")+"P"+j.ToString("d")+"hit",BigData._seasonManager.GetComponent<SeasonManager>().teamStats[i].playerStats[j].hits);
@@ -154,7 +153,7 @@ public class SaveManager : MonoBehaviour {
 			BigData._seasonManager.GetComponent<SeasonManager>().teamStats[i].playerStats=new PlayerStats[BigData._teamManager.GetComponent<TeamManager>().nbrPlayersPerTeam];
 			for (int j=0;j<BigData._teamManager.GetComponent<TeamManager>().nbrPlayersPerTeam;j++) {
 				BigData._seasonManager.GetComponent<SeasonManager>().teamStats[i].playerStats[j]=new PlayerStats();
-				BigData._seasonManager.GetComponent<SeasonManager>().teamStats[i].playerStats[j].name=PlayerPrefs.GetString("S"+saveSlot.ToString("d")+"T"+i.ToString("d")+"P"+j.ToString("d")+"nam");
+				BigData._seasonManager.GetComponent<SeasonManager>().teamStats[i].playerStats[j].name=PlayerPrefs.GetString("S"+saveSlot.ToString("d")+"T"+i.ToString("d")+"P"+j.ToString("d")+"snm",PlayerPrefs.GetString("S"+saveSlot.ToString("d")+"T"+i.ToString("d")+"P"+j.ToString("d")+"nam"));
 				BigData._seasonManager.GetComponent<SeasonManager>().teamStats[i].playerStats[j].goals=PlayerPrefs.GetInt("S"+saveSlot.ToString("d")+"T"+i.ToString("d")+"P"+j.ToString("d")+"gol");
 				BigData._seasonManager.GetComponent<SeasonManager>().teamStats[i].playerStats[j].assists=PlayerPrefs.GetInt("S"+saveSlot.ToString("d")+"T"+i.ToString("d")+"P"+j.ToString("d")+"ass");
 				BigData._seasonManager.GetComponent<SeasonManager>().teamStats[i].playerStats[j].hits=PlayerPrefs.GetInt("S"+saveSlot.ToString("d")+"T"+i.ToString("d")+"P"+j.ToString("d")+"hit");

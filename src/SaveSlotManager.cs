@@ -26,7 +26,8 @@ public class SaveSlotManager : MonoBehaviour {
 	}
 	
 	void OnEnable () {
-		textContainer=GetComponentInChildren<Text>();
+		// Looked up on the first enable only, while the placeholder text is still active.
+		if(textContainer==null)textContainer=GetComponentInChildren<Text>();
 		
 		// 999 is the sentinel for a slot never saved. playerTeam is written only by
 		// SaveManager.OnSavePlayerProfile.

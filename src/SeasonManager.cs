@@ -70,6 +70,8 @@ public class SeasonManager : MonoBehaviour {
 	
 		int _nextGame;
 		_nextGame = FindNextGame(playerTeam);
+		// After the season's last game there is no next game, only the podium's marker.
+		if(_nextGame>=seasonCalendar.Length)return;
 		BigData._mapManager.GetComponent<MapManager>().UIMapPointer.SendMessage("OnTeamUpdate",_nextGame);
 		
 		BigData._mapManager.GetComponent<MapManager>().playerMapObject.GetComponent<PlayerMapManager>().nextGame = seasonCalendar[_nextGame];

@@ -241,5 +241,11 @@ public class MainSceneTests
 		string after = string.Join(",", Teams.team.SelectMany(t => t.roster.Select(p => p.name)));
 		Assert.NotEqual(before, after);
 		Assert.All(Teams.team, t => Assert.Equal("BBPRP", string.Concat(t.roster.Select(p => p.position))));
+
+		// Saved as a match's end or a potion saves, the new names come back with the season.
+		Play.Run("send BigData OnSave");
+		Play.Start(true);
+		Play.Run("send Slot0 OnMouseDown", "frames 2");
+		Assert.Equal(after, string.Join(",", Teams.team.SelectMany(t => t.roster.Select(p => p.name))));
 	}
 }

@@ -5,7 +5,8 @@ using Xunit;
 /// <summary>
 /// League matches through the host: the exhibition rink (selection, moves and the AI's round,
 /// passes, attacks, touchdowns, auto mode back to the title, the Spawn team button), a league
-/// game to its end with its results saved, and the podium after the season's last game.
+/// game to its end with its results saved, the podium after the season's last game, and the music
+/// when the tune that plays is set again.
 /// </summary>
 public class MatchTests
 {
@@ -265,11 +266,28 @@ public class MatchTests
 	{
 		LeagueRink(true);
 		PlayToTheEnd();
-		Play.Run("send ScreenSwipe(Clone)/Anim OnSetOnTap", "frames 1");
+		// No game is left for the map to point at; nothing may throw on the way to the podium.
+		System.IO.TextWriter stderr = System.Console.Error;
+		System.IO.StringWriter errors = new System.IO.StringWriter();
+		System.Console.SetError(errors);
+		try { Play.Run("send ScreenSwipe(Clone)/Anim OnSetOnTap", "frames 1"); }
+		finally { System.Console.SetError(stderr); }
+		Assert.DoesNotContain("Exception", errors.ToString());
 		Assert.Equal(League.TeamNames[3], Play.Shown("Podium/TeamName"));
 		Assert.Equal(999, PlayerPrefs.GetInt("S0playerTeam"));
 		Play.Run("send RebootButton OnRebootGame", "frames 1");
 		Assert.Equal("New Season", Play.Shown("Slot0/NewSeason"));
+	}
+
+	[Fact]
+	public void SettingTheTuneThatPlaysKeepsItPlaying()
+	{
+		ExhibitionRink();
+		Play.Run("frames 60");
+		AudioSource track = Host.Find("MusicManager/Track3").GetComponent<AudioSource>();
+		Assert.InRange(track.volume, 0.9f, 1.1f);
+		Play.Run("send MusicManager OnSetTune 3", "frames 60");
+		Assert.InRange(track.volume, 0.9f, 1.1f);
 	}
 
 	[Fact]

@@ -35,6 +35,16 @@ public class TitleTests
 	}
 
 	[Fact]
+	public void ASavedSlotShownAgainStillLoads()
+	{
+		PlayerPrefs.DeleteAll();
+		SaveSlot(1, 2, 3, 1, 2);
+		Play.Start(true);
+		Play.Run("active Slot1 0", "active Slot1 1", "send Slot1 OnMouseDown");
+		Assert.NotNull(Host.Find("SeasonManager"));
+	}
+
+	[Fact]
 	public void NewSeasonPicksCancelsAndStarts()
 	{
 		Play.Start();
