@@ -522,7 +522,6 @@ public class PlayerManager : MonoBehaviour {
 			AttackClosestEnemyWithZeroAggro ();
 		}
 		if (actionName == "ShootArrow" && !arrowObject.activeSelf) {
-
 			GameObject enemyTeam = FindClosestEnemyWithZeroAggro (BigData._grid.GetComponent<GridManager> ().visitorPlayers);
 			if (Vector3.Distance (transform.position, enemyTeam.transform.position) < 6) {
 				arrowObject.SetActive (true);
