@@ -99,7 +99,7 @@ public class MapManager : MonoBehaviour {
 		InitPotVendors();
 		InitTreasureChests();
 		InitMonsterRoamerDelay();
-		tilePool = new GameObject[mapViewSize[0]];
+		tilePool = new GameObject[Mathf.Max(mapViewSize[0], mapViewSize[1])];
 	}
 
 	void FixedUpdate () {
@@ -212,7 +212,7 @@ public class MapManager : MonoBehaviour {
 				currentTile.GetComponent<MapTileManager>().tilePos[0] = this.mapPos[0] -(int)Mathf.RoundToInt(mapViewSize[0]/2f)+v;
 				currentTile.GetComponent<MapTileManager>().tilePos[1] = this.mapPos[1] -(int)Mathf.RoundToInt(mapViewSize[1]/2f)+w;
 				currentTile.transform.parent = transform;
-				mapTiles[v+w*mapViewSize[1]] = currentTile;
+				mapTiles[v+w*mapViewSize[0]] = currentTile;
 			}
 		}
 	}
@@ -247,7 +247,7 @@ public class MapManager : MonoBehaviour {
 				currentCloudTile.GetComponent<CloudTileManager>().tilePos[1] = cloudTileYPos;
 				currentCloudTile.GetComponent<CloudTileManager>().cloudDrift = cloudDrift;
 				currentCloudTile.transform.parent = cloudParent.transform;
-				cloudTiles[v+w*mapViewSize[1]] = currentCloudTile;
+				cloudTiles[v+w*mapViewSize[0]] = currentCloudTile;
 			}
 		}
 	}
@@ -295,7 +295,8 @@ public class MapManager : MonoBehaviour {
 	void OnMoveRight () {
 		if ((mapHeights[mapPos[0]+1, mapPos[1]] > MinMapHeight() && mapHeights[mapPos[0]+1, mapPos[1]] < MaxMapHeight()) || godMode) {
 			tileChecked = false;
-			readyToMove = 0;
+			// readyToMoveCount leaves out a row of tiles; a side step leaves out a column.
+			readyToMove = mapViewSize[1] - mapViewSize[0];
 			int[] tilesTaken = ClearVertiTiles(mapPos[0]-(int)Mathf.RoundToInt(mapViewSize[0]/2f),-1);
 			SpawnVertiTiles(tilesTaken, mapViewSize[0]-1, 1);
 			mapPos[0]++;
@@ -308,7 +309,8 @@ public class MapManager : MonoBehaviour {
 	void OnMoveLeft () {
 		if ((mapHeights[mapPos[0]-1, mapPos[1]] > MinMapHeight() && mapHeights[mapPos[0]-1, mapPos[1]] < MaxMapHeight()) || godMode) {
 			tileChecked = false;
-			readyToMove = 0;
+			// readyToMoveCount leaves out a row of tiles; a side step leaves out a column.
+			readyToMove = mapViewSize[1] - mapViewSize[0];
 			int[] tilesTaken = ClearVertiTiles(mapPos[0]+(int)Mathf.RoundToInt(mapViewSize[0]/2f)-1,1);
 			SpawnVertiTiles(tilesTaken, 0, -1);
 			mapPos[0]--;
@@ -319,7 +321,7 @@ public class MapManager : MonoBehaviour {
 	}
 
 	int[] ClearHorizTiles (int rowClear, int moveDir) {
-		int[] tilesClear = new int[mapViewSize[1]];
+		int[] tilesClear = new int[mapViewSize[0]];
 		int count = 0;
 		for (int v = 0; v < mapTiles.Length; v ++) {
 			if (mapTiles[v].GetComponent<MapTileManager>().tilePos[1] == rowClear) {
@@ -349,7 +351,7 @@ public class MapManager : MonoBehaviour {
 	}
 
 	int[] ClearVertiTiles (int columnClear, int moveDir) {
-		int[] tilesClear = new int[mapViewSize[0]];
+		int[] tilesClear = new int[mapViewSize[1]];
 		int count = 0;
 		for (int v = 0; v < mapTiles.Length; v ++) {
 			if (mapTiles[v].GetComponent<MapTileManager>().tilePos[0] == columnClear) {
@@ -455,7 +457,7 @@ public class MapManager : MonoBehaviour {
 
 	string FindTextureType (int[] pos) {
 		for (int v = 0; v < mapTiles.Length; v ++) {
-			if (mapTiles[v].GetComponent<MapTileManager>().tilePos == pos) {
+			if (mapTiles[v].GetComponent<MapTileManager>().tilePos[0] == pos[0] && mapTiles[v].GetComponent<MapTileManager>().tilePos[1] == pos[1]) {
 				return mapTiles[v].GetComponent<MapTileManager>().tileType;
 			}
 		}
@@ -490,8 +492,8 @@ public class MapManager : MonoBehaviour {
 		bool farEnough = false;
 		while (!farEnough) {
 			farEnough = true;
-			pos[0] = Mathf.FloorToInt(Random.value * mapTexture.width);
-			pos[1] = Mathf.FloorToInt(Random.value * mapTexture.height);
+			pos[0] = Mathf.Min(Mathf.FloorToInt(Random.value * mapTexture.width), mapTexture.width - 1);
+			pos[1] = Mathf.Min(Mathf.FloorToInt(Random.value * mapTexture.height), mapTexture.height - 1);
 			if (mapHeights[pos[0], pos[1]] < 2 || mapHeights[pos[0], pos[1]] > 5) {
 				farEnough = false;
 			}
@@ -526,7 +528,7 @@ public class MapManager : MonoBehaviour {
 		for (int v = 0; v < nbrMonsterRoamers; v ++) {
 			if (!monsterRoamersPool[v].activeSelf) {
 				monsterRoamersPool[v].SetActive(true);
-				int sideType = Mathf.FloorToInt(Random.value * 4);
+				int sideType = Mathf.Min(Mathf.FloorToInt(Random.value * 4), 3);
 				int[] sidePos = new int [2];
 				switch (sideType) {
 					case 0: 

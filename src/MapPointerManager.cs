@@ -118,9 +118,9 @@ public class MapPointerManager : MonoBehaviour {
 		// match; if none matches, mapSeekPos keeps its old value.
 		for (int i = 0; i < BigData._mapManager.GetComponent<MapManager>().mapObject.Length; i++) {
 			
-			// Every mapObject entry needs a prefab carrying MapObjectComponent here, otherwise
-			// this dereference throws.
-			if (BigData._mapManager.GetComponent<MapManager>().mapObject[i].mapObject.GetComponent<MapObjectComponent>().rinkinfo.homeTeam == BigData._seasonManager.GetComponent<SeasonManager>().seasonCalendar[nextGame].homeTeam) {
+			// A collected chest's entry is null and is passed over; every other entry needs a
+			// prefab carrying MapObjectComponent here.
+			if (BigData._mapManager.GetComponent<MapManager>().mapObject[i].mapObject != null && BigData._mapManager.GetComponent<MapManager>().mapObject[i].mapObject.GetComponent<MapObjectComponent>().rinkinfo.homeTeam == BigData._seasonManager.GetComponent<SeasonManager>().seasonCalendar[nextGame].homeTeam) {
 				mapSeekPos[0] = BigData._mapManager.GetComponent<MapManager>().mapObject[i].mapPos[0];
 				mapSeekPos[1] = BigData._mapManager.GetComponent<MapManager>().mapObject[i].mapPos[1];
 				i = 9999;

@@ -113,15 +113,15 @@ public class MonsterRoamer : MonoBehaviour {
 			DeactivateMonsterRoamer();
 		}
 	
-		if (transform.position.x < -BigData._mapManager.GetComponent<MapManager>().mapViewSize[0] * 0.55) {
+		else if (transform.position.x < -BigData._mapManager.GetComponent<MapManager>().mapViewSize[0] * 0.55) {
 			DeactivateMonsterRoamer();
 		}
 	
-		if (transform.position.z > BigData._mapManager.GetComponent<MapManager>().mapViewSize[1] * 0.55) {
+		else if (transform.position.z > BigData._mapManager.GetComponent<MapManager>().mapViewSize[1] * 0.55) {
 			DeactivateMonsterRoamer();
 		}
 	
-		if (transform.position.z < -BigData._mapManager.GetComponent<MapManager>().mapViewSize[1] * 0.55) {
+		else if (transform.position.z < -BigData._mapManager.GetComponent<MapManager>().mapViewSize[1] * 0.55) {
 			DeactivateMonsterRoamer();
 		}
 	

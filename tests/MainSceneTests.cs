@@ -9,10 +9,18 @@ public class MainSceneTests
 	static SeasonManager Season { get { return Host.Find("SeasonManager").GetComponent<SeasonManager>(); } }
 	static TeamManager Teams { get { return Host.Find("TeamManager").GetComponent<TeamManager>(); } }
 
-	/// <summary>From the title: an empty slot, a team, start; the team stands at 126,124.</summary>
-	internal static void NewSeason(int team)
+	/// <summary>
+	/// From the title: an empty slot, a team, start; the team stands at 126,124. An inspector change,
+	/// where given, is made on the main scene's MapManager before the map builds.
+	/// </summary>
+	internal static void NewSeason(int team, System.Action<MapManager> inspector = null)
 	{
 		Play.Start();
+		if (inspector != null)
+		{
+			System.Action build = EngineLoop.Scenes["main"];
+			EngineLoop.Scenes["main"] = () => { build(); inspector(Map); };
+		}
 		Play.Run("send Slot0 OnMouseDown", "send TeamPicker/Team" + team + " OnInitInfoPopup", "active TeamPicker/InfoPopup 1",
 			"send TeamPicker/InfoPopup/Start OnStartSeason", "frames 2");
 		Map.monsterEncounterOdds = 0; // no random battle in the way of these walks
@@ -111,6 +119,22 @@ public class MainSceneTests
 	}
 
 	[Fact]
+	public void AWideOrTallViewHoldsEachCellOnceAndScrolls()
+	{
+		foreach (int[] view in new[] { new[] { 14, 10 }, new[] { 10, 14 } })
+		{
+			NewSeason(0, m => m.mapViewSize = view);
+			Assert.Equal(140, Map.cloudTiles.Where(t => t != null).Distinct().Count());
+			Play.Run("key a 5", "key s 5", "key d 5", "key s 5");
+			Assert.Equal("126,122", Pos());
+			int[][] cells = Map.mapTiles.Select(t => t.GetComponent<MapTileManager>().tilePos).ToArray();
+			Assert.Equal(140, cells.Select(c => c[0] + "," + c[1]).Distinct().Count());
+			Assert.Equal(126 - view[0] / 2, cells.Min(c => c[0]));
+			Assert.Equal(122 + view[1] / 2 - 1, cells.Max(c => c[1]));
+		}
+	}
+
+	[Fact]
 	public void ClimbingSpikesLetTheTeamOntoRocks()
 	{
 		NewSeason(2);
@@ -162,6 +186,20 @@ public class MainSceneTests
 		Assert.Contains(League.TeamNames[next.homeTeam], shown);
 		Assert.Contains(League.TeamNames[next.visitorTeam], shown);
 		Assert.True(Map.inGame);
+	}
+
+	[Fact]
+	public void ThePointerFindsItsRinkPastACollectedChest()
+	{
+		// the chests listed after the first rink, as an inspector may hold them, so the search for a later rink passes them
+		NewSeason(0, m => m.mapObject = m.mapObject.Take(1).Concat(m.mapObject.Skip(17)).Concat(m.mapObject.Skip(1).Take(16)).ToArray());
+		Play.Run("key d 5", "key w 10", "key d 5", "frames 30");
+		Assert.True(Season.playerGold > 100);
+		GameInfo next = Map.playerMapObject.GetComponent<PlayerMapManager>().nextGame;
+		int game = System.Array.FindIndex(Season.seasonCalendar, g => g.visitorTeam == 0 && g.homeTeam != next.homeTeam);
+		Play.Run("send Canvas/MapPointer OnTeamUpdate " + game);
+		Assert.Equal(Map.mapObject.First(o => o.name == "Rink" + Season.seasonCalendar[game].homeTeam).mapPos,
+			Host.Find("Canvas/MapPointer").GetComponent<MapPointerManager>().mapSeekPos);
 	}
 
 	[Fact]
