@@ -53,8 +53,8 @@ public class CloudTileManager : MonoBehaviour {
 
 	void SetCloudTexture () {
 
-		// Random.value can return 1, so the index is kept to the last of cloudTexture.
-		int newTextureIndex = Mathf.Min(Mathf.FloorToInt(Random.value * cloudTexture.Length), cloudTexture.Length - 1);
+		// Random.Range stops below cloudTexture's length.
+		int newTextureIndex = Random.Range(0, cloudTexture.Length);
 		GetComponent<SpriteRenderer>().sprite = cloudTexture[newTextureIndex];
 		GetComponent<SpriteRenderer>().color = new Color(1f,1f,1f,opacity);
 

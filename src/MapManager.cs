@@ -492,8 +492,8 @@ public class MapManager : MonoBehaviour {
 		bool farEnough = false;
 		while (!farEnough) {
 			farEnough = true;
-			pos[0] = Mathf.Min(Mathf.FloorToInt(Random.value * mapTexture.width), mapTexture.width - 1);
-			pos[1] = Mathf.Min(Mathf.FloorToInt(Random.value * mapTexture.height), mapTexture.height - 1);
+			pos[0] = Random.Range(0, mapTexture.width);
+			pos[1] = Random.Range(0, mapTexture.height);
 			if (mapHeights[pos[0], pos[1]] < 2 || mapHeights[pos[0], pos[1]] > 5) {
 				farEnough = false;
 			}
@@ -528,7 +528,7 @@ public class MapManager : MonoBehaviour {
 		for (int v = 0; v < nbrMonsterRoamers; v ++) {
 			if (!monsterRoamersPool[v].activeSelf) {
 				monsterRoamersPool[v].SetActive(true);
-				int sideType = Mathf.Min(Mathf.FloorToInt(Random.value * 4), 3);
+				int sideType = Random.Range(0, 4);
 				int[] sidePos = new int [2];
 				switch (sideType) {
 					case 0: 

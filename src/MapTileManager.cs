@@ -117,7 +117,7 @@ public class MapTileManager : MonoBehaviour {
 				// the clock reseed afterwards restores varied randomness for other callers.
 				Random.seed = tilePos[0] + tilePos[1];
 				Random.seed = tilePos[0] + tilePos[1] * Mathf.RoundToInt(Random.value * 100);
-				int textureNumber = Mathf.Min(Mathf.FloorToInt(Random.value * tileTextureCategory[i].texture.Length), tileTextureCategory[i].texture.Length - 1);
+				int textureNumber = Random.Range(0, tileTextureCategory[i].texture.Length);
 				GetComponent<SpriteRenderer>().sprite = tileTextureCategory[i].texture[textureNumber];
 				
 				Random.seed = (int)System.DateTime.Now.Ticks;

@@ -570,7 +570,7 @@ public class PlayerManager : MonoBehaviour {
 
 		// Picks one of the free rows at random. The offset of 0 keeps the same column, which makes
 		// it a sideways move.
-		int randomFree = Mathf.FloorToInt (Random.value * freeSpace);
+		int randomFree = Random.Range (0, freeSpace);
 
 		// The destination column must lie between 1 and gridSize.x - 2, so this never moves a unit
 		// into the first or last column.

@@ -122,7 +122,7 @@ public class TileManager : MonoBehaviour {
 			if(tileType == tileTextureCategory[i].name){
 				UnityEngine.Random.seed = tilePos[0]+tilePos[1];
 				UnityEngine.Random.seed = tilePos[0]+(tilePos[1]*Mathf.RoundToInt(UnityEngine.Random.value*100))+ BigData._rink.GetComponent<RinkManager>().tileRndSeed;
-				int texId = Mathf.Min(Mathf.FloorToInt(UnityEngine.Random.value * tileTextureCategory[i].texture.Length), tileTextureCategory[i].texture.Length - 1);
+				int texId = UnityEngine.Random.Range(0, tileTextureCategory[i].texture.Length);
 
 				GetComponent<SpriteRenderer>().sprite = tileTextureCategory[i].texture[texId];
 				// Reseeds from the clock afterwards so other random calls aren't left on the tile
