@@ -28,19 +28,10 @@ public class TitleTests
 		Assert.True(Host.Find("TeamPicker").activeSelf);
 		Assert.Equal(0, PlayerPrefs.GetInt("SeasonCreated", -1));
 
-		Play.Run("send Slot1 OnMouseDown");
+		// Hidden and shown again, a saved slot still loads.
+		Play.Run("active Slot1 0", "active Slot1 1", "send Slot1 OnMouseDown");
 		Assert.Equal(1, PlayerPrefs.GetInt("ActiveSlot"));
 		Assert.Equal(1, PlayerPrefs.GetInt("SeasonCreated"));
-		Assert.NotNull(Host.Find("SeasonManager"));
-	}
-
-	[Fact]
-	public void ASavedSlotShownAgainStillLoads()
-	{
-		PlayerPrefs.DeleteAll();
-		SaveSlot(1, 2, 3, 1, 2);
-		Play.Start(true);
-		Play.Run("active Slot1 0", "active Slot1 1", "send Slot1 OnMouseDown");
 		Assert.NotNull(Host.Find("SeasonManager"));
 	}
 
