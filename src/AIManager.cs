@@ -107,7 +107,7 @@ public class AIManager : MonoBehaviour
 		}
 		// Checked after every round, so auto-play carries on for the human's team once all its
 		// players are inactive.
-		playerTeamDead = CheckIfPlayerTeamStillAlive();
+		playerTeamDead = CheckIfPlayerTeamDead();
 
 		//reset for Next turn
 		BigData._rink.GetComponent<RinkManager>().clockActive = true;;
@@ -145,7 +145,7 @@ public class AIManager : MonoBehaviour
 			{
 				
 					int moveX, moveY;
-					int[] nxtPos;
+					int[] ownPos;
 
 					// Only the sign of each axis is kept, so a player moves at most one tile per
 					// axis.
@@ -180,34 +180,34 @@ public class AIManager : MonoBehaviour
 
 
 					//start by making sure next position is in grid.
-					nxtPos = players[i].GetComponent<PlayerManager>().FindParentTile().GetComponent<TileManager>().tilePos;
+					ownPos = players[i].GetComponent<PlayerManager>().FindParentTile().GetComponent<TileManager>().tilePos;
 
 					// At a grid edge the step is flipped away from the edge instead of cancelled,
 					// so the player can step away from the ball.
-					if (nxtPos[0] + moveX >= BigData._grid.GetComponent<GridManager>().gridSize.x)
+					if (ownPos[0] + moveX >= BigData._grid.GetComponent<GridManager>().gridSize.x)
 					{
 						moveX = -1;
 					}
-					if (nxtPos[0] + moveX < 0) 
+					if (ownPos[0] + moveX < 0) 
 					{ 
 						moveX = 1; 
 					}
-					if (nxtPos[1] + moveY >= BigData._grid.GetComponent<GridManager>().gridSize.y) 
+					if (ownPos[1] + moveY >= BigData._grid.GetComponent<GridManager>().gridSize.y) 
 					{ 
 						moveY = -1; 
 					}
-					if (nxtPos[1] + moveY < 0) 
+					if (ownPos[1] + moveY < 0) 
 					{ 
 						moveY = 1; 
 					}		
 
 					// The tile is claimed only if empty; otherwise the player stays put and
 					// alreadyPlayed stays false.
-					if (BigData._grid.GetComponent<GridManager>().gridTiles[nxtPos[0]+moveX, nxtPos[1]+moveY].GetComponent<TileManager>().playerOwned == null)
+					if (BigData._grid.GetComponent<GridManager>().gridTiles[ownPos[0]+moveX, ownPos[1]+moveY].GetComponent<TileManager>().playerOwned == null)
 					{
 						players[i].GetComponent<PlayerManager>().FindParentTile().GetComponent<TileManager>().playerOwned = null;
-						BigData._grid.GetComponent<GridManager>().gridTiles[nxtPos[0]+moveX, nxtPos[1]+moveY].GetComponent<TileManager>().playerOwned = players[i];
-						BigData._grid.GetComponent<GridManager>().gridTiles[nxtPos[0]+moveX, nxtPos[1]+moveY].GetComponent<TileManager>().onTheMove = true;
+						BigData._grid.GetComponent<GridManager>().gridTiles[ownPos[0]+moveX, ownPos[1]+moveY].GetComponent<TileManager>().playerOwned = players[i];
+						BigData._grid.GetComponent<GridManager>().gridTiles[ownPos[0]+moveX, ownPos[1]+moveY].GetComponent<TileManager>().onTheMove = true;
 						players[i].GetComponent<PlayerManager>().alreadyPlayed = true;
 					}
 				
@@ -306,7 +306,7 @@ public class AIManager : MonoBehaviour
 	/// <summary>
 	/// True only when the human's team has no active player; always false in auto mode.
 	/// </summary>
-	public bool CheckIfPlayerTeamStillAlive()
+	public bool CheckIfPlayerTeamDead()
 	{
 		if(BigData._rink.GetComponent<RinkManager>().rinkinfo.playersTeam == "home")
 		{

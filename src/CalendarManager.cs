@@ -59,11 +59,10 @@ public class CalendarManager : MonoBehaviour {
 
 				if (BigData._seasonManager.GetComponent<SeasonManager>().seasonCalendar[i].complete == true)
 				{
-					// Here winResult means the player's team is at home.
-					bool winResult = false;
+					bool playerIsHome = false;
 					if (BigData._seasonManager.GetComponent<SeasonManager>().seasonCalendar[i].homeTeam == playerTeam)
 					{
-						winResult = true;
+						playerIsHome = true;
 					}
 
 					int homeResult = BigData._seasonManager.GetComponent<SeasonManager>().seasonCalendar[i].homeScore;
@@ -73,7 +72,7 @@ public class CalendarManager : MonoBehaviour {
 					{
 						tmpGame.GetComponent<UICalendarGameComponent>() .winloss.GetComponent<Text>().text = "TIE";	
 					}
-					else if ((winResult && homeResult > visitorResult) || (!winResult && homeResult < visitorResult))
+					else if ((playerIsHome && homeResult > visitorResult) || (!playerIsHome && homeResult < visitorResult))
 					{
 						tmpGame.GetComponent<UICalendarGameComponent>() .winloss.GetComponent<Text>().text = "WIN";	
 					}

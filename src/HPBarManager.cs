@@ -27,8 +27,8 @@ public class HPBarManager : MonoBehaviour {
 		// set the color of the bar to a greenish hue at full health
 		// make it full red at 0 health
 		int tempHue = Mathf.RoundToInt((conv_current / conv_max) * 120);
-		Color HSBHue = hueShift(new Color(0,1,0,1),tempHue,Color.white);
-		GetComponent<Renderer>().material.SetColor("_Color",HSBHue);
+		Color barColor = hueShift(new Color(0,1,0,1),tempHue,Color.white);
+		GetComponent<Renderer>().material.SetColor("_Color",barColor);
 	}
 	
 	/// <summary>
@@ -62,9 +62,9 @@ public class HPBarManager : MonoBehaviour {
 	/// read.
 	/// </summary>
 	public Color hueShift(Color origColor, int hue, Color satColor) {
-		HSBColor tempHue = RGBtoHSB(origColor);
-        tempHue.h = hue / 360f;
-        return HSBtoRGB(tempHue);
+		HSBColor colHSB = RGBtoHSB(origColor);
+        colHSB.h = hue / 360f;
+        return HSBtoRGB(colHSB);
     }
 	
 	/// <summary>

@@ -62,30 +62,30 @@ public class NamesDB : MonoBehaviour
 				raceID = i;
 			}
 		}
-		float[] randArray0 = new float[raceNames [raceID].firstNamePre.Length];
-		float[] randArray1 = new float[raceNames [raceID].firstNameSuf.Length];
-		float[] randArray2 = new float[raceNames [raceID].lastNamePre.Length];
-		float[] randArray3 = new float[raceNames [raceID].lastNameSuf.Length];
-		for (int j=0; j<randArray0.Length; j++) {
-			randArray0 [j] = Random.value;
+		float[] firstPreKeys = new float[raceNames [raceID].firstNamePre.Length];
+		float[] firstSufKeys = new float[raceNames [raceID].firstNameSuf.Length];
+		float[] lastPreKeys = new float[raceNames [raceID].lastNamePre.Length];
+		float[] lastSufKeys = new float[raceNames [raceID].lastNameSuf.Length];
+		for (int j=0; j<firstPreKeys.Length; j++) {
+			firstPreKeys [j] = Random.value;
 		}
-		for (int j=0; j<randArray1.Length; j++) {
-			randArray1 [j] = Random.value;
+		for (int j=0; j<firstSufKeys.Length; j++) {
+			firstSufKeys [j] = Random.value;
 		}
-		for (int j=0; j<randArray2.Length; j++) {
-			randArray2 [j] = Random.value;
+		for (int j=0; j<lastPreKeys.Length; j++) {
+			lastPreKeys [j] = Random.value;
 		}
-		for (int j=0; j<randArray3.Length; j++) {
-			randArray3 [j] = Random.value;
+		for (int j=0; j<lastSufKeys.Length; j++) {
+			lastSufKeys [j] = Random.value;
 		}
 
 		// Array.Sort with a keys array reorders the part array in step with its random keys,
 		// shuffling it in place. This permanently changes the order in the inspector-fed lists, so
 		// later calls start from the shuffled order.
-		System.Array.Sort (randArray0, raceNames [raceID].firstNamePre);
-		System.Array.Sort (randArray1, raceNames [raceID].firstNameSuf);
-		System.Array.Sort (randArray2, raceNames [raceID].lastNamePre);
-		System.Array.Sort (randArray3, raceNames [raceID].lastNameSuf);
+		System.Array.Sort (firstPreKeys, raceNames [raceID].firstNamePre);
+		System.Array.Sort (firstSufKeys, raceNames [raceID].firstNameSuf);
+		System.Array.Sort (lastPreKeys, raceNames [raceID].lastNamePre);
+		System.Array.Sort (lastSufKeys, raceNames [raceID].lastNameSuf);
 
 		// Entry i of each shuffled list is used once, so no part repeats in a batch, but nbrNames
 		// must not exceed the shortest of the four lists or this throws IndexOutOfRangeException.

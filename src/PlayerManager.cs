@@ -36,7 +36,7 @@ public class PlayerManager : MonoBehaviour {
 
 	public float minDistanceToRetreat; // how far back a player can go chasing the ball carrier
 
-	public int minAggroCounter;
+	public int maxAggroCounter;
 
 	public GameObject KOSplashPrefab;
 
@@ -106,9 +106,9 @@ public class PlayerManager : MonoBehaviour {
 			if (BigData._rink.GetComponent<RinkManager> ().rinkinfo.monsterMode) {
 				// In monster mode the aggro cap is effectively lifted, so any number of attackers
 				// can target one enemy.
-				minAggroCounter = 999;
+				maxAggroCounter = 999;
 			} else {
-				minAggroCounter = 3;
+				maxAggroCounter = 3;
 			}
 
 			// Archers own one arrow, parented and hidden. ShootArrow fires only while that arrow
@@ -378,22 +378,22 @@ public class PlayerManager : MonoBehaviour {
 					}
 					randomAction = Random.value * maxWeight;
 
-					string[] actionsWeight = new string[BigData._grid.GetComponent<AIManager> ().actions.Length];
+					string[] actionNames = new string[BigData._grid.GetComponent<AIManager> ().actions.Length];
 					float[] weights = new float[BigData._grid.GetComponent<AIManager> ().actions.Length];
 					for (int i = 0; i < BigData._grid.GetComponent<AIManager> ().actions.Length; i++) {
-						actionsWeight [i] = BigData._grid.GetComponent<AIManager> ().actions [i];
+						actionNames [i] = BigData._grid.GetComponent<AIManager> ().actions [i];
 						weights [i] = BigData._grid.GetComponent<AIManager> ().actionPreset [presetId].actionWeight [i];
 					}
 					// The two arrays are sorted together on the weights so each action name stays
 					// paired with its weight. The reverses that follow put the heaviest action
 					// first.
-					System.Array.Sort (weights, actionsWeight);
+					System.Array.Sort (weights, actionNames);
 					System.Array.Reverse (weights);
-					System.Array.Reverse (actionsWeight);
+					System.Array.Reverse (actionNames);
 
 					float weightAccumulator = 0;
 					int selectedAction = 0;
-					for (int i = 0; i < actionsWeight.Length; i++) {
+					for (int i = 0; i < actionNames.Length; i++) {
 						weightAccumulator += weights [i];
 						// This is weighted roulette selection. For weights 5, 3 and 2 and a roll
 						// of 6.2, the running sums are 5 and then 8, so the second action is
@@ -406,7 +406,7 @@ public class PlayerManager : MonoBehaviour {
 						}
 					}
 
-					OnExecuteAction (actionsWeight [selectedAction]);
+					OnExecuteAction (actionNames [selectedAction]);
 				} else {
 					// Default Behaviour
 					int corner = 0;
@@ -522,10 +522,10 @@ public class PlayerManager : MonoBehaviour {
 			AttackClosestEnemyWithZeroAggro ();
 		}
 		if (actionName == "ShootArrow" && !arrowObject.activeSelf) {
-			GameObject enemyTeam = FindClosestEnemyWithZeroAggro (BigData._grid.GetComponent<GridManager> ().visitorPlayers);
-			if (Vector3.Distance (transform.position, enemyTeam.transform.position) < 6) {
+			GameObject closestEnemy = FindClosestEnemyWithZeroAggro (BigData._grid.GetComponent<GridManager> ().visitorPlayers);
+			if (Vector3.Distance (transform.position, closestEnemy.transform.position) < 6) {
 				arrowObject.SetActive (true);
-				arrowObject.SendMessage ("OnThrowBall", enemyTeam);
+				arrowObject.SendMessage ("OnThrowBall", closestEnemy);
 				OnPlaySound ("arrow");
 			} else {
 				AttackClosestEnemyWithZeroAggro ();
@@ -558,11 +558,11 @@ public class PlayerManager : MonoBehaviour {
 			return;
 
 		int[] possibleSpaces = new int[freeSpace];
-		int i2 = 0;
+		int spaceCount = 0;
 		for (int i = 0; i < 3; i++) {
 			if (ownPos [1] - 1 + i >= 0 && ownPos [1] - 1 + i < BigData._grid.GetComponent<GridManager> ().gridSize.y && BigData._grid.GetComponent<GridManager> ().gridTiles [ownPos [0] + offset, ownPos [1] - 1 + i].GetComponent<TileManager> ().playerOwned == null) {
-				possibleSpaces [i2] = ownPos [1] - 1 + i;
-				i2++;
+				possibleSpaces [spaceCount] = ownPos [1] - 1 + i;
+				spaceCount++;
 			}
 			if (i > freeSpace)
 				i = 999;
@@ -582,23 +582,23 @@ public class PlayerManager : MonoBehaviour {
 	}
 
 	void AttackClosestEnemyWithZeroAggro() {
-		GameObject enemyTeam = null;
+		GameObject closestEnemy = null;
 
 		if (team == BigData._rink.GetComponent<RinkManager> ().rinkinfo.homeTeam) {
-			enemyTeam = FindClosestEnemyWithZeroAggro (BigData._grid.GetComponent<GridManager> ().visitorPlayers);
+			closestEnemy = FindClosestEnemyWithZeroAggro (BigData._grid.GetComponent<GridManager> ().visitorPlayers);
 		} else {
-			enemyTeam = FindClosestEnemyWithZeroAggro (BigData._grid.GetComponent<GridManager> ().homePlayers);
+			closestEnemy = FindClosestEnemyWithZeroAggro (BigData._grid.GetComponent<GridManager> ().homePlayers);
 		}
-		targetEnemy = enemyTeam;
+		targetEnemy = closestEnemy;
 
 		int[] bestPosToMove = new int[2];
-		bestPosToMove = BestTileToMove (enemyTeam.transform.position);
+		bestPosToMove = BestTileToMove (closestEnemy.transform.position);
 
 		if (BigData._grid.GetComponent<GridManager> ().gridTiles [bestPosToMove [0], bestPosToMove [1]].GetComponent<TileManager> ().playerOwned == null) {
 			FindParentTile ().GetComponent<TileManager> ().playerOwned = null;
 			BigData._grid.GetComponent<GridManager> ().gridTiles [bestPosToMove [0], bestPosToMove [1]].GetComponent<TileManager> ().playerOwned = gameObject;
 			BigData._grid.GetComponent<GridManager> ().gridTiles [bestPosToMove [0], bestPosToMove [1]].GetComponent<TileManager> ().onTheMove = true;
-		} else if (BigData._grid.GetComponent<GridManager> ().gridTiles [bestPosToMove [0], bestPosToMove [1]].GetComponent<TileManager> ().playerOwned == enemyTeam) {
+		} else if (BigData._grid.GetComponent<GridManager> ().gridTiles [bestPosToMove [0], bestPosToMove [1]].GetComponent<TileManager> ().playerOwned == closestEnemy) {
 			OnAttack (BigData._grid.GetComponent<GridManager> ().gridTiles [bestPosToMove [0], bestPosToMove [1]].GetComponent<TileManager> ().playerOwned);
 		} else if (BigData._grid.GetComponent<GridManager> ().gridTiles [bestPosToMove [0], bestPosToMove [1]].GetComponent<TileManager> ().playerOwned.GetComponent<PlayerManager> ().team != team && BigData._grid.GetComponent<GridManager> ().gridTiles [bestPosToMove [0], bestPosToMove [1]].GetComponent<TileManager> ().playerOwned.GetComponent<PlayerManager> ().team != 666) {
 			OnAttack (BigData._grid.GetComponent<GridManager> ().gridTiles [bestPosToMove [0], bestPosToMove [1]].GetComponent<TileManager> ().playerOwned);
@@ -654,10 +654,10 @@ public class PlayerManager : MonoBehaviour {
 		float distance = 9999;
 		
 		for (int i = 0; i < opponentTeam.Length; i++) {
-			// Only enemies at or below minAggroCounter are eligible. The counter is bumped on
+			// Only enemies at or below maxAggroCounter are eligible. The counter is bumped on
 			// every enemy that becomes the current closest during the scan, not only the one that
 			// is returned.
-			if (Vector3.Distance (transform.position, opponentTeam [i].transform.position) < distance && opponentTeam [i].GetComponent<PlayerManager> ().aggroCounter <= minAggroCounter) {
+			if (Vector3.Distance (transform.position, opponentTeam [i].transform.position) < distance && opponentTeam [i].GetComponent<PlayerManager> ().aggroCounter <= maxAggroCounter) {
 				distance = Vector3.Distance (transform.position, opponentTeam [i].transform.position);
 				closestEnemy = opponentTeam [i];
 				opponentTeam [i].GetComponent<PlayerManager> ().aggroCounter++;

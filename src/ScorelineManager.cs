@@ -27,18 +27,18 @@ public class ScorelineManager : MonoBehaviour {
 			if ((triggerObject.gameObject.transform.parent.GetComponent<PlayerManager>().team==BigData._rink.GetComponent<RinkManager>().rinkinfo.homeTeam && homeTeam)
 				|| (triggerObject.gameObject.transform.parent.GetComponent<PlayerManager>().team==BigData._rink.GetComponent<RinkManager>().rinkinfo.visitorTeam && !homeTeam)) {
 				// ADD GOAL
-				int tempScore;
-				int tempElseScore;
+				int homeScore;
+				int visitorScore;
 				if (homeTeam) {
 					// The score is kept only as display text. If parsing fails, TryParse yields 0,
 					// so the score restarts at 1.
-					int.TryParse (BigData._rink.GetComponent<RinkManager>().hostTeamScore.GetComponent<Text>().text,out tempScore);	
-					tempScore++;
-					BigData._rink.GetComponent<RinkManager>().hostTeamScore.GetComponent<Text>().text=tempScore.ToString("d");
+					int.TryParse (BigData._rink.GetComponent<RinkManager>().hostTeamScore.GetComponent<Text>().text,out homeScore);	
+					homeScore++;
+					BigData._rink.GetComponent<RinkManager>().hostTeamScore.GetComponent<Text>().text=homeScore.ToString("d");
 				} else {
-					int.TryParse (BigData._rink.GetComponent<RinkManager>().visitorTeamScore.GetComponent<Text>().text,out tempElseScore);
-					tempElseScore++;
-					BigData._rink.GetComponent<RinkManager>().visitorTeamScore.GetComponent<Text>().text=tempElseScore.ToString("d");
+					int.TryParse (BigData._rink.GetComponent<RinkManager>().visitorTeamScore.GetComponent<Text>().text,out visitorScore);
+					visitorScore++;
+					BigData._rink.GetComponent<RinkManager>().visitorTeamScore.GetComponent<Text>().text=visitorScore.ToString("d");
 				}
 				
 				string marquiseText;

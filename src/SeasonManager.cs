@@ -115,27 +115,27 @@ public class SeasonManager : MonoBehaviour {
 		
 		//MAKE ARRAY OF ALL POSSIBLE GAMES
 		GameInfo[] eachGame;
-		// Every ordered pair, self-pairs included: j%n is the home team and homeTrack rises by one
+		// Every ordered pair, self-pairs included: j%n is the home team and visitorTrack rises by one
 		// every n entries, so 8 teams give 64 entries.
 		eachGame = new GameInfo[_nbrTeams*_nbrTeams];
 		
 		int scCount;
 		scCount = 0;
 		
-		//PRE-SET HOMETEAM VALUE
-		int homeTrack;
-		homeTrack = 0;
+		//PRE-SET VISITORTEAM VALUE
+		int visitorTrack;
+		visitorTrack = 0;
 		
 		//SET IT
 		for(int j=0;j<eachGame.Length;j++){
 			eachGame[j] = new GameInfo();
 			eachGame[j].homeTeam = j % _nbrTeams;
-			eachGame[j].visitorTeam = homeTrack;
+			eachGame[j].visitorTeam = visitorTrack;
 			scCount++;
 			if(scCount>=_nbrTeams){
 				scCount=0;
-				homeTrack++;
-				if(homeTrack>=_nbrTeams)homeTrack = 0;
+				visitorTrack++;
+				if(visitorTrack>=_nbrTeams)visitorTrack = 0;
 			}
 		}
 				
@@ -182,10 +182,10 @@ public class SeasonManager : MonoBehaviour {
 		
 		teamMatches = new int[_nbrTeams];
 		
-		//SET GAME TO ZERO
-		int gameNumber;
+		//SET DAY TO ZERO
+		int dayNumber;
 		
-		gameNumber = 0;
+		dayNumber = 0;
 		
 		// Days are numbered in calendar order: when a team would play twice in the current day, a
 		// new day starts and its count holds only this game.
@@ -197,7 +197,7 @@ public class SeasonManager : MonoBehaviour {
 			//A TEAM PLAYING TWICE STARTS A NEW DAY
 			for(int j=0;j<teamMatches.Length;j++){
 				if(teamMatches[j]>1){
-					gameNumber++;
+					dayNumber++;
 					teamMatches = new int[_nbrTeams];
 					teamMatches[seasonCalendar[i].homeTeam]++;
 					teamMatches[seasonCalendar[i].visitorTeam]++;
@@ -205,7 +205,7 @@ public class SeasonManager : MonoBehaviour {
 				}
 			}
 			
-			seasonCalendar[i].chronology = gameNumber;
+			seasonCalendar[i].chronology = dayNumber;
 			seasonCalendar[i].name = seasonCalendar[i].visitorTeam.ToString("d")+" at "+seasonCalendar[i].homeTeam.ToString("d")+" on day "+seasonCalendar[i].chronology.ToString("d");
 		}
 
@@ -328,16 +328,16 @@ public class SeasonManager : MonoBehaviour {
 			if(BigData._teamManager.GetComponent<TeamManager>().team[seasonCalendar[seasonGame].homeTeam].roster[j].position=="B")_rollHits*=3;
 			_rollHits = (_rollHits / (BigData._teamManager.GetComponent<TeamManager>().maxHealth*3)) * simMaxPlayerHitsPerGame;
 			teamStats[seasonCalendar[seasonGame].homeTeam].playerStats[j].hits+= UnityEngine.Mathf.RoundToInt(_rollHits);
-			int _tempHitRollUnit;
-			_tempHitRollUnit = UnityEngine.Mathf.RoundToInt(_rollHits);
+			int _homeHitRoll;
+			_homeHitRoll = UnityEngine.Mathf.RoundToInt(_rollHits);
 			
 			//VISITORTEAM
 			_rollHits = UnityEngine.Random.value*BigData._teamManager.GetComponent<TeamManager>().team[seasonCalendar[seasonGame].visitorTeam].roster[j].statMaxHealth;
 			if(BigData._teamManager.GetComponent<TeamManager>().team[seasonCalendar[seasonGame].visitorTeam].roster[j].position=="B")_rollHits*=3;
 			_rollHits = (_rollHits / (BigData._teamManager.GetComponent<TeamManager>().maxHealth*3)) * simMaxPlayerHitsPerGame;
 			teamStats[seasonCalendar[seasonGame].visitorTeam].playerStats[j].hits+= UnityEngine.Mathf.RoundToInt(_rollHits);
-			int _tempHitRollRef;
-			_tempHitRollRef = UnityEngine.Mathf.RoundToInt(_rollHits);
+			int _visitorHitRoll;
+			_visitorHitRoll = UnityEngine.Mathf.RoundToInt(_rollHits);
 			
 			
 			//KOS
@@ -348,7 +348,7 @@ public class SeasonManager : MonoBehaviour {
 			_rollHits = (_rollHits / (BigData._teamManager.GetComponent<TeamManager>().maxHealth*3)) * simMaxPlayerKOsPerGame;
 			teamStats[seasonCalendar[seasonGame].homeTeam].playerStats[j].knockouts+= UnityEngine.Mathf.RoundToInt(_rollHits);
 			// A KO count above the hit count from this game's roll is also added to hits.
-			if(UnityEngine.Mathf.RoundToInt(_rollHits)>_tempHitRollUnit){
+			if(UnityEngine.Mathf.RoundToInt(_rollHits)>_homeHitRoll){
 				teamStats[seasonCalendar[seasonGame].homeTeam].playerStats[j].hits+= UnityEngine.Mathf.RoundToInt(_rollHits);
 			}
 			
@@ -357,7 +357,7 @@ public class SeasonManager : MonoBehaviour {
 			if(BigData._teamManager.GetComponent<TeamManager>().team[seasonCalendar[seasonGame].visitorTeam].roster[j].position=="B")_rollHits*=3;
 			_rollHits = (_rollHits / (BigData._teamManager.GetComponent<TeamManager>().maxHealth*3)) * simMaxPlayerKOsPerGame;
 			teamStats[seasonCalendar[seasonGame].visitorTeam].playerStats[j].knockouts+= UnityEngine.Mathf.RoundToInt(_rollHits);
-			if(UnityEngine.Mathf.RoundToInt(_rollHits)>_tempHitRollRef){
+			if(UnityEngine.Mathf.RoundToInt(_rollHits)>_visitorHitRoll){
 				teamStats[seasonCalendar[seasonGame].visitorTeam].playerStats[j].hits+= UnityEngine.Mathf.RoundToInt(_rollHits);
 			}
 		}

@@ -27,7 +27,7 @@ public class SpawnPrefab : MonoBehaviour {
 			camZeroPos = transform.position;
 			
 			stuffIsSpawned = true;
-			GameObject mp = Instantiate(prefabToSpawn,prefabToSpawn.transform.position,prefabToSpawn.transform.rotation) as GameObject;
+			GameObject spawnedPrefab = Instantiate(prefabToSpawn,prefabToSpawn.transform.position,prefabToSpawn.transform.rotation) as GameObject;
 			
 			if(isExhibition){
 				// Exhibition games read the saved team picks and always put the player on the
@@ -35,7 +35,7 @@ public class SpawnPrefab : MonoBehaviour {
 				rinkinfo = GetExhibitionRinkinfo();
 			}
 			
-			mp.GetComponent<ScreenswipeComponents>().rinkinfo = rinkinfo;
+			spawnedPrefab.GetComponent<ScreenswipeComponents>().rinkinfo = rinkinfo;
 		}
 
 	}

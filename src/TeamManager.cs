@@ -50,8 +50,8 @@ public class TeamManager : MonoBehaviour {
 	}
 
 	void OnGenerateTeams(){
-		for(int tgn = 0; tgn < team.Length; tgn++){
-			GenerateTeam(tgn);
+		for(int i = 0; i < team.Length; i++){
+			GenerateTeam(i);
 		}
 	}
 	/// <summary>

@@ -84,12 +84,12 @@ public class TileManager : MonoBehaviour {
 			// Moves only onto an empty tile marked as a move target: frees the player's old tile,
 			// claims this one and ends the player's turn.
 			if(BigData._grid.GetComponent<GridManager>().selectedPlayer != null && playerOwned == null){
-				GameObject pObj;
+				GameObject oldTile;
 				GameObject pRef;
-				pObj = BigData._grid.GetComponent<GridManager>().selectedPlayer.GetComponent<PlayerManager>().FindParentTile();
+				oldTile = BigData._grid.GetComponent<GridManager>().selectedPlayer.GetComponent<PlayerManager>().FindParentTile();
 				pRef = BigData._grid.GetComponent<GridManager>().selectedPlayer;
 				BigData._grid.GetComponent<GridManager>().selectedPlayer.SendMessage("OnDeselect", false);
-				pObj.GetComponent<TileManager>().playerOwned = null;
+				oldTile.GetComponent<TileManager>().playerOwned = null;
 				playerOwned = pRef;
 				playerOwned.GetComponent<PlayerManager>().flaggedForAction = true;
 				onTheMove = true;

@@ -36,7 +36,7 @@ public class UIPanelPlayerComponent : MonoBehaviour {
 		int numberOfPlayers;
 		int numberPerTeam;
 		PlayerStats[] ps;
-		int[] powerupsOfPlayers;
+		int[] pointsOfPlayers;
 		int[] koOfPlayers;
 		int i = 0;
 		GameObject item;
@@ -52,7 +52,7 @@ public class UIPanelPlayerComponent : MonoBehaviour {
 			numberOfPlayers = BigData._teamManager.GetComponent<TeamManager>().team.Length * BigData._teamManager.GetComponent<TeamManager>().nbrPlayersPerTeam;
 			numberPerTeam = BigData._teamManager.GetComponent<TeamManager>().nbrPlayersPerTeam;
 			ps = new PlayerStats[numberOfPlayers];
-			powerupsOfPlayers = new int[numberOfPlayers];
+			pointsOfPlayers = new int[numberOfPlayers];
 			koOfPlayers = new int[numberOfPlayers];
 			
 			childrenPanels = new GameObject[numberOfPlayers];
@@ -76,7 +76,7 @@ public class UIPanelPlayerComponent : MonoBehaviour {
 
 				// Points are goals plus assists; this array is the sort key when ranking by
 				// points.
-				powerupsOfPlayers[j] = ps[j].goals + ps[j].assists;
+				pointsOfPlayers[j] = ps[j].goals + ps[j].assists;
 				koOfPlayers[j] = ps[j].knockouts;
 
 				// i wraps back to 0 at each team boundary so it stays equal to j modulo
@@ -94,11 +94,11 @@ public class UIPanelPlayerComponent : MonoBehaviour {
 				// afterwards puts the highest value first. Ties have no guaranteed order because
 				// the sort is not stable.
 				Array.Sort(koOfPlayers, ps);
-				Array.Reverse(powerupsOfPlayers);
+				Array.Reverse(pointsOfPlayers);
 				Array.Reverse(ps);
 			}else{
-				Array.Sort(powerupsOfPlayers, ps);
-				Array.Reverse(powerupsOfPlayers);
+				Array.Sort(pointsOfPlayers, ps);
+				Array.Reverse(pointsOfPlayers);
 				Array.Reverse(ps);
 			}
 
@@ -140,7 +140,7 @@ public class UIPanelPlayerComponent : MonoBehaviour {
 		}else{
 			numberPerTeam = BigData._teamManager.GetComponent<TeamManager>().nbrPlayersPerTeam;
 			ps = new PlayerStats[numberPerTeam];
-			powerupsOfPlayers = new int[numberPerTeam];
+			pointsOfPlayers = new int[numberPerTeam];
 			koOfPlayers = new int[numberPerTeam];
 			
 			childrenPanels = new GameObject[numberPerTeam];
@@ -160,18 +160,18 @@ public class UIPanelPlayerComponent : MonoBehaviour {
 				ps[j].team = teamId;
 				ps[j].id = j;
 
-				powerupsOfPlayers[j] = ps[j].goals + ps[j].assists;
+				pointsOfPlayers[j] = ps[j].goals + ps[j].assists;
 				koOfPlayers[j] = ps[j].knockouts;
 			}
 
 			if(byStat == "KO")
 			{
 				Array.Sort(koOfPlayers, ps);
-				Array.Reverse(powerupsOfPlayers);
+				Array.Reverse(pointsOfPlayers);
 				Array.Reverse(ps);
 			}else{
-				Array.Sort(powerupsOfPlayers, ps);
-				Array.Reverse(powerupsOfPlayers);
+				Array.Sort(pointsOfPlayers, ps);
+				Array.Reverse(pointsOfPlayers);
 				Array.Reverse(ps);
 			}
 

@@ -29,7 +29,7 @@ public class UIPanelTeamComponent : MonoBehaviour {
 		// Assumes teamStats has at least as many entries as team, with team names taken by array
 		// index.
 		TeamStats[] ts = new TeamStats[numberOfTeams];
-		int[] powerupsOfTeams = new int[numberOfTeams];
+		int[] pointsOfTeams = new int[numberOfTeams];
 
 		childrenPanels = new GameObject[numberOfTeams];		
 		
@@ -47,13 +47,13 @@ public class UIPanelTeamComponent : MonoBehaviour {
 			
 			// A win is worth 2 points and a tie 1. For example, 3 wins, 1 loss and 2 ties give 8
 			// points.
-			powerupsOfTeams[i] = ts[i].win*2 + ts[i].tie;
+			pointsOfTeams[i] = ts[i].win*2 + ts[i].tie;
 		}
 
 		// Sorts ascending with ts carried along, then reverses both so the top team comes first.
 		// Teams tied on points have no guaranteed order.
-		Array.Sort(powerupsOfTeams, ts);
-		Array.Reverse(powerupsOfTeams);
+		Array.Sort(pointsOfTeams, ts);
+		Array.Reverse(pointsOfTeams);
 		Array.Reverse(ts);
 
 		for(int j=0; j < numberOfTeams; j++)
@@ -71,7 +71,7 @@ public class UIPanelTeamComponent : MonoBehaviour {
 			item.GetComponent<UIListItemComponent>().textWin.GetComponent<Text>().text = "W\n" + ts[j].win.ToString("d");
 			item.GetComponent<UIListItemComponent>().textLoss.GetComponent<Text>().text = "L\n" + ts[j].loss.ToString("d");
 			item.GetComponent<UIListItemComponent>().textTie.GetComponent<Text>().text = "T\n" + ts[j].tie.ToString("d");
-			item.GetComponent<UIListItemComponent>().textPts.GetComponent<Text>().text = "Pts\n" + powerupsOfTeams[j].ToString("d");
+			item.GetComponent<UIListItemComponent>().textPts.GetComponent<Text>().text = "Pts\n" + pointsOfTeams[j].ToString("d");
 
 			childrenPanels[j] = item;
 		}
