@@ -110,7 +110,7 @@ public class AIManager : MonoBehaviour
 		playerTeamDead = CheckIfPlayerTeamDead();
 
 		//reset for Next turn
-		BigData._rink.GetComponent<RinkManager>().clockActive = true;;
+		BigData._rink.GetComponent<RinkManager>().clockActive = true;
 	}
 
 

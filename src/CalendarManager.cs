@@ -42,7 +42,7 @@ public class CalendarManager : MonoBehaviour {
 			{
 				// Only games involving the player's team are shown; the opponent logo and
 				// home/away colour are picked by side.
-				GameObject tmpGame = (GameObject)Instantiate(gamePrefab, gamePrefab.transform.position, gamePrefab.transform.rotation) as GameObject;
+				GameObject tmpGame = Instantiate(gamePrefab, gamePrefab.transform.position, gamePrefab.transform.rotation) as GameObject;
 
 				tmpGame.transform.parent = row[rowChildrenCounter].transform;
 
@@ -81,9 +81,8 @@ public class CalendarManager : MonoBehaviour {
 						tmpGame.GetComponent<UICalendarGameComponent>() .winloss.GetComponent<Text>().text = "LOSS";						
 					}
 
-					string scoreDisplay = string.Empty;
 					// The score is shown as visitor-home regardless of the player's side.
-					scoreDisplay +=  visitorResult.ToString("d") + "-" + homeResult.ToString("d");
+					string scoreDisplay = visitorResult.ToString("d") + "-" + homeResult.ToString("d");
 
 					tmpGame.GetComponent<UICalendarGameComponent>() .score.GetComponent<Text>().text = scoreDisplay;
 

@@ -107,7 +107,7 @@ public class GridManager : MonoBehaviour {
 			for (int i = 0; i < BigData._teamManager.GetComponent<TeamManager>().nbrPlayersPerTeam; i++) {
 				Vector3 targetPosition = homePlayerPrefab.transform.position;
 				// Mirrors the prefab's x so home players start on the opposite side from visitors.
-				targetPosition.x = 1 * (targetPosition.x * -1);
+				targetPosition.x = -targetPosition.x;
 				GameObject myClone = Instantiate(homePlayerPrefab, targetPosition, homePlayerPrefab.transform.rotation) as GameObject;
 				myClone.transform.parent = transform;
 				homePlayers[i] = myClone;
@@ -170,7 +170,7 @@ public class GridManager : MonoBehaviour {
 			int k = 0;
 			for (int i = 0; i < homePlayers.Length; i++) {
 				Vector3 targetPosition = homePlayerPrefab.transform.position;
-				targetPosition.x = 1 * (targetPosition.x * -1);
+				targetPosition.x = -targetPosition.x;
 				GameObject myClone = Instantiate(homePlayerPrefab, targetPosition, homePlayerPrefab.transform.rotation) as GameObject;
 				myClone.transform.parent = transform;
 				homePlayers[i] = myClone;

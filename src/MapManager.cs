@@ -209,8 +209,8 @@ public class MapManager : MonoBehaviour {
 				mapPos.x -= (mapViewSize[0] * mapTilePrefab.transform.localScale.x / 2) - (v * mapTilePrefab.transform.localScale.x);
 				mapPos.z -= (mapViewSize[1] * mapTilePrefab.transform.localScale.z / 2) - (w * mapTilePrefab.transform.localScale.z);
 				GameObject currentTile = Instantiate(mapTilePrefab, mapPos, mapTilePrefab.transform.rotation) as GameObject;
-				currentTile.GetComponent<MapTileManager>().tilePos[0] = this.mapPos[0] -(int)Mathf.RoundToInt(mapViewSize[0]/2f)+v;
-				currentTile.GetComponent<MapTileManager>().tilePos[1] = this.mapPos[1] -(int)Mathf.RoundToInt(mapViewSize[1]/2f)+w;
+				currentTile.GetComponent<MapTileManager>().tilePos[0] = this.mapPos[0] -Mathf.RoundToInt(mapViewSize[0]/2f)+v;
+				currentTile.GetComponent<MapTileManager>().tilePos[1] = this.mapPos[1] -Mathf.RoundToInt(mapViewSize[1]/2f)+w;
 				currentTile.transform.parent = transform;
 				mapTiles[v+w*mapViewSize[0]] = currentTile;
 			}
@@ -227,8 +227,8 @@ public class MapManager : MonoBehaviour {
 				Vector3 cloudTilePos = cloudParent.transform.position;
 				cloudTilePos.x -= (mapViewSize[0] * cloudPrefab.transform.localScale.x / 2) - (v * cloudPrefab.transform.localScale.x);
 				cloudTilePos.z -= (mapViewSize[1] * cloudPrefab.transform.localScale.z / 2) - (w * cloudPrefab.transform.localScale.z);
-				int cloudTileXPos = cloudPos[0] -(int)Mathf.RoundToInt(mapViewSize[0]/2f)+v;
-				int cloudTileYPos = cloudPos[1] -(int)Mathf.RoundToInt(mapViewSize[1]/2f)+w;
+				int cloudTileXPos = cloudPos[0] -Mathf.RoundToInt(mapViewSize[0]/2f)+v;
+				int cloudTileYPos = cloudPos[1] -Mathf.RoundToInt(mapViewSize[1]/2f)+w;
 				if (cloudTileXPos < 0) {
 					cloudTileXPos += cloudTexture.width;
 				}
@@ -270,7 +270,7 @@ public class MapManager : MonoBehaviour {
 		if ((mapHeights[mapPos[0], mapPos[1]+1] > MinMapHeight() && mapHeights[mapPos[0], mapPos[1]+1] < MaxMapHeight()) || godMode) {
 			tileChecked = false;
 			readyToMove = 0;
-			int[] tilesTaken = ClearHorizTiles(mapPos[1]-(int)Mathf.RoundToInt(mapViewSize[1]/2f),-1);
+			int[] tilesTaken = ClearHorizTiles(mapPos[1]-Mathf.RoundToInt(mapViewSize[1]/2f),-1);
 			SpawnHorizTiles(tilesTaken, mapViewSize[1]-1, 1);
 			mapPos[1]++;
 			tileOffset[0] = 0;
@@ -283,7 +283,7 @@ public class MapManager : MonoBehaviour {
 		if ((mapHeights[mapPos[0], mapPos[1]-1] > MinMapHeight() && mapHeights[mapPos[0], mapPos[1]-1] < MaxMapHeight()) || godMode) {
 			tileChecked = false;
 			readyToMove = 0;
-			int[] tilesTaken = ClearHorizTiles(mapPos[1]+(int)Mathf.RoundToInt(mapViewSize[1]/2f)-1,1);
+			int[] tilesTaken = ClearHorizTiles(mapPos[1]+Mathf.RoundToInt(mapViewSize[1]/2f)-1,1);
 			SpawnHorizTiles(tilesTaken, 0, -1);
 			mapPos[1]--;
 			tileOffset[0] = 0;
@@ -297,7 +297,7 @@ public class MapManager : MonoBehaviour {
 			tileChecked = false;
 			// readyToMoveCount leaves out a row of tiles; a side step leaves out a column.
 			readyToMove = mapViewSize[1] - mapViewSize[0];
-			int[] tilesTaken = ClearVertiTiles(mapPos[0]-(int)Mathf.RoundToInt(mapViewSize[0]/2f),-1);
+			int[] tilesTaken = ClearVertiTiles(mapPos[0]-Mathf.RoundToInt(mapViewSize[0]/2f),-1);
 			SpawnVertiTiles(tilesTaken, mapViewSize[0]-1, 1);
 			mapPos[0]++;
 			tileOffset[0] = 1;
@@ -311,7 +311,7 @@ public class MapManager : MonoBehaviour {
 			tileChecked = false;
 			// readyToMoveCount leaves out a row of tiles; a side step leaves out a column.
 			readyToMove = mapViewSize[1] - mapViewSize[0];
-			int[] tilesTaken = ClearVertiTiles(mapPos[0]+(int)Mathf.RoundToInt(mapViewSize[0]/2f)-1,1);
+			int[] tilesTaken = ClearVertiTiles(mapPos[0]+Mathf.RoundToInt(mapViewSize[0]/2f)-1,1);
 			SpawnVertiTiles(tilesTaken, 0, -1);
 			mapPos[0]--;
 			tileOffset[0] = -1;
@@ -342,8 +342,8 @@ public class MapManager : MonoBehaviour {
 			mapPos.z -= (mapViewSize[1] * mapTilePrefab.transform.localScale.z / 2) - (rowSpawn * mapTilePrefab.transform.localScale.z);
 			ResetMapTile(tilePool[v]);
 			tilePool[v].transform.position = mapPos;
-			tilePool[v].GetComponent<MapTileManager>().tilePos[0] = this.mapPos[0] -(int)Mathf.RoundToInt(mapViewSize[0]/2f)+v;
-			tilePool[v].GetComponent<MapTileManager>().tilePos[1] = this.mapPos[1] -(int)Mathf.RoundToInt(mapViewSize[1]/2f)+rowSpawn+yOffset;
+			tilePool[v].GetComponent<MapTileManager>().tilePos[0] = this.mapPos[0] -Mathf.RoundToInt(mapViewSize[0]/2f)+v;
+			tilePool[v].GetComponent<MapTileManager>().tilePos[1] = this.mapPos[1] -Mathf.RoundToInt(mapViewSize[1]/2f)+rowSpawn+yOffset;
 			mapTiles[tilesDestroyed[v]] = tilePool[v];
 			tilePool[v].SendMessage("Start");
 		}
@@ -372,8 +372,8 @@ public class MapManager : MonoBehaviour {
 			mapPos.z -= (mapViewSize[1] * mapTilePrefab.transform.localScale.z / 2) - (v * mapTilePrefab.transform.localScale.z);
 			ResetMapTile(tilePool[v]);
 			tilePool[v].transform.position = mapPos;
-			tilePool[v].GetComponent<MapTileManager>().tilePos[0] = this.mapPos[0] -(int)Mathf.RoundToInt(mapViewSize[0]/2f)+columnSpawn+xOffset;
-			tilePool[v].GetComponent<MapTileManager>().tilePos[1] = this.mapPos[1] -(int)Mathf.RoundToInt(mapViewSize[1]/2f)+v;
+			tilePool[v].GetComponent<MapTileManager>().tilePos[0] = this.mapPos[0] -Mathf.RoundToInt(mapViewSize[0]/2f)+columnSpawn+xOffset;
+			tilePool[v].GetComponent<MapTileManager>().tilePos[1] = this.mapPos[1] -Mathf.RoundToInt(mapViewSize[1]/2f)+v;
 			mapTiles[tilesDestroyed[v]] = tilePool[v];
 			tilePool[v].SendMessage("Start");
 		}

@@ -591,8 +591,7 @@ public class PlayerManager : MonoBehaviour {
 		}
 		targetEnemy = closestEnemy;
 
-		int[] bestPosToMove = new int[2];
-		bestPosToMove = BestTileToMove (closestEnemy.transform.position);
+		int[] bestPosToMove = BestTileToMove (closestEnemy.transform.position);
 
 		if (BigData._grid.GetComponent<GridManager> ().gridTiles [bestPosToMove [0], bestPosToMove [1]].GetComponent<TileManager> ().playerOwned == null) {
 			FindParentTile ().GetComponent<TileManager> ().playerOwned = null;
@@ -692,8 +691,7 @@ public class PlayerManager : MonoBehaviour {
 		relPos [0] = Mathf.RoundToInt (distance.x);
 		relPos [1] = Mathf.RoundToInt (distance.z);
 
-		int[] ownPos = new int[2];
-		ownPos = FindParentTile ().GetComponent<TileManager> ().tilePos;
+		int[] ownPos = FindParentTile ().GetComponent<TileManager> ().tilePos;
 
 		if (BigData._grid.GetComponent<GridManager> ().gridTiles [ownPos [0] + relPos [0], ownPos [1] + relPos [1]].GetComponent<TileManager> ().playerOwned == null) {
 			relPos [0] = ownPos [0] + relPos [0];

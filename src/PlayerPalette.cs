@@ -119,7 +119,7 @@ public class PlayerPalette : MonoBehaviour {
 	{
 	HSBColor colHSB = RGBtoHSB(origColor);
 	// The hue arrives in degrees and is stored as a 0..1 fraction, e.g. 210 becomes 0.583.
-	colHSB.h = (int)hue/(float)360;
+	colHSB.h = hue/360f;
 	colHSB.s = RGBtoHSB(satColor).s;
 	return HSBtoRGB(colHSB);
 	}   

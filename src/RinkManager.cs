@@ -358,7 +358,7 @@ public class RinkManager : MonoBehaviour
 			decimalTimeString = decimalTimeFloat.ToString("n0");
 			
 			//Fix the decimal time to match real-world time
-			if(Mathf.Round((clockTimer - Mathf.Floor(clockTimer)) * 100) < 10)
+			if(decimalTimeFloat < 10)
 			{
 				decimalTimeString = "0" + decimalTimeString;
 			}

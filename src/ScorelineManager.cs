@@ -73,11 +73,9 @@ public class ScorelineManager : MonoBehaviour {
 				
 				// The ball is removed and respawned from the prefab position. Teams are then
 				// rebuilt via the parent's handlers for a fresh faceoff.
-				GameObject tempBall=BigData._ball;
 				//DESTROY BALL INSTANCE
-				Destroy (tempBall.gameObject);
-				GameObject tempBall2=Instantiate (ballPrefab,ballPrefab.transform.position,ballPrefab.transform.rotation) as GameObject;
-				BigData._ball=tempBall2;
+				Destroy (BigData._ball);
+				BigData._ball=Instantiate (ballPrefab,ballPrefab.transform.position,ballPrefab.transform.rotation) as GameObject;
 				transform.parent.SendMessage ("OnDestroyTeams");
 				transform.parent.SendMessage ("OnSpawnTeams");
 				

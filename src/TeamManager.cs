@@ -96,7 +96,6 @@ public class TeamManager : MonoBehaviour {
 		// Array.Sort on the keys reorders posRoster in place, and posRoster is the same array as
 		// team[i].roster, so the roster itself is sorted ascending by goal plus assist potency.
 		Array.Sort(posPotency, posRoster);
-		team[i].roster = posRoster;
 		// Reversing puts the most potent player in slot 0.
 		Array.Reverse(team[i].roster);
 		for(int j = 0; j < nbrPlayersPerTeam; j++){
@@ -129,10 +128,9 @@ public class TeamManager : MonoBehaviour {
 			team[i].roster[b].initiative = init[b];
 		}
 
-		string[] playerNames = new string[nbrPlayersPerTeam];
 		// Names come from slot 0's race, which is valid because every player took the team's
 		// preferredRace.
-		playerNames = GetComponent<NamesDB>().GetNames(team[i].roster[0].race, nbrPlayersPerTeam);
+		string[] playerNames = GetComponent<NamesDB>().GetNames(team[i].roster[0].race, nbrPlayersPerTeam);
 		for(int j = 0; j < nbrPlayersPerTeam; j++){
 			team[i].roster[j].name = playerNames[j];
 		}
