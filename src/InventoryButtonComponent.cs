@@ -19,8 +19,7 @@ public class InventoryButtonComponent : MonoBehaviour
 	void OnEnable () 
 	{
 		int itemsOwned = 0;
-		// Skips the last gear item, which the inline comment says is the potion; the label's total
-		// of 8 assumes 9 gear items.
+		// Skips the last gear item, the potion; the label's total of 8 assumes 9 gear items.
 		for (int i = 0; i < BigData._seasonManager.GetComponent<SeasonManager>().gearItem.Length - 1; i ++) { // don't include the potion as a legit item
 			if (BigData._seasonManager.GetComponent<SeasonManager>().gearItem[i].owned) {
 				itemsOwned ++;

@@ -29,8 +29,7 @@ public class SaveSlotManager : MonoBehaviour {
 		// Looked up on the first enable only, while the placeholder text is still active.
 		if(textContainer==null)textContainer=GetComponentInChildren<Text>();
 		
-		// 999 is the sentinel for a slot never saved. playerTeam is written only by
-		// SaveManager.OnSavePlayerProfile.
+		// 999, the default, means the slot holds no season: never saved, deleted or finished.
 		int pl = PlayerPrefs.GetInt ("S"+saveSlot.ToString ("d")+"playerTeam",999);
 		
 		if (pl != 999)
