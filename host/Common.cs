@@ -36,7 +36,7 @@ public static class Common
 		GameObject go = B.Obj("MusicManager");
 		MusicManager mm = B.Add<MusicManager>(go);
 		mm.track = new GameObject[4];
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < mm.track.Length; i++)
 		{
 			mm.track[i] = B.Obj("Track" + i, go);
 			B.Audio(mm.track[i]);

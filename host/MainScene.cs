@@ -139,7 +139,7 @@ public static class MainScene
 		mt.moveSpeed = 10f;
 		mt.borderTiles = new GameObject[4];
 		mt.waveTiles = new GameObject[4];
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < mt.borderTiles.Length; i++)
 		{
 			mt.borderTiles[i] = B.SpriteObj("Border" + i, go);
 			mt.borderTiles[i].transform.localPosition = new Vector3(0, 0.01f, 0);
@@ -321,7 +321,7 @@ public static class MainScene
 		GameObject go = Panel("Calendar", canvas);
 		CalendarManager cm = B.Add<CalendarManager>(go);
 		cm.row = new GameObject[7];
-		for (int i = 0; i < 7; i++) cm.row[i] = Panel("Row" + i, go, true);
+		for (int i = 0; i < cm.row.Length; i++) cm.row[i] = Panel("Row" + i, go, true);
 		cm.homeAway = new[] { new Color(0.9f, 0.9f, 0.9f, 1f), new Color(0.5f, 0.5f, 0.6f, 1f) };
 		GameObject game = B.Prefab("Game");
 		game.AddComponent<RectTransform>();
@@ -380,7 +380,7 @@ public static class MainScene
 		GameObject header = B.Text("Header", go);
 		B.Add<InventoryButtonComponent>(header).textContent = header;
 		ip.itemButtons = new GameObject[9];
-		for (int i = 0; i < 9; i++)
+		for (int i = 0; i < ip.itemButtons.Length; i++)
 		{
 			ip.itemButtons[i] = B.Image("Item" + i, go);
 			B.Add<ItemInfoButton>(ip.itemButtons[i]).itemId = i;

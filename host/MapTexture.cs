@@ -12,8 +12,6 @@ public static class MapTexture
 {
 	public const int Size = 256;
 	public static readonly int[] Start = { 126, 124 };
-	public static readonly int[] LatticeX = { 100, 105, 110, 115, 120, 125 };
-	public static readonly int[] LatticeY = { 116, 121, 126 };
 	public static readonly int[][] Beaches = { new[] { 128, 116 }, new[] { 128, 121 }, new[] { 128, 126 } };
 
 	public static readonly Color DeepWater = new Color(0, 0, 0.6f, 1.0f);
@@ -61,9 +59,9 @@ public static class MapTexture
 	public static Texture2D Clouds()
 	{
 		Texture2D t = new Texture2D(64, 64);
-		for (int x = 0; x < 64; x++)
+		for (int x = 0; x < t.width; x++)
 		{
-			for (int y = 0; y < 64; y++)
+			for (int y = 0; y < t.height; y++)
 			{
 				int cx = x % 16 - 8, cy = y % 16 - 8;
 				bool cloud = cx * cx + cy * cy < ((x / 16 + y / 16) % 3 + 2) * 6;

@@ -18,7 +18,7 @@ public static class PodiumScene
 		GameObject podium = B.Obj("Podium");
 		PodiumComponent pc = B.Add<PodiumComponent>(podium);
 		pc.UIposition = new GameObject[3];
-		for (int i = 0; i < 3; i++) pc.UIposition[i] = B.Image("Place" + (i + 1), podium);
+		for (int i = 0; i < pc.UIposition.Length; i++) pc.UIposition[i] = B.Image("Place" + (i + 1), podium);
 		pc.UImessage = B.Text("Message", podium, "LEAGUE CHAMPIONS");
 		B.Add<Outline>(pc.UImessage);
 		pc.UIteamName = B.Text("TeamName", podium);

@@ -128,7 +128,7 @@ public static class RinkPrefabs
 		rm.whistleBlow = B.Clip("whistle");
 		rm.hornDark = B.Clip("hornDark");
 		rm.hornLight = B.Clip("hornLight");
-		rm.monsterRink = B.Blanks(9, "monsterRink");
+		rm.monsterRink = B.Blanks(heights.Length, "monsterRink");
 		rm.monsterTileTextureType = heights;
 		GameObject tree = Obstacle("Tree");
 		GameObject rock = Obstacle("Rock");
@@ -302,7 +302,7 @@ public static class RinkPrefabs
 	static Texture2D Palette()
 	{
 		Texture2D t = new Texture2D(4, 2);
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < t.width; i++)
 		{
 			t.SetPixel(i, 0, Color.red);
 			t.SetPixel(i, 1, new Color(0, 0.667f, 1));

@@ -302,7 +302,7 @@ namespace UnityEngine
 		{
 			if (from is Transform)
 			{
-				from.CopyTo(to, v => v);
+				from.CopyTo(to);
 				return;
 			}
 			if (from is MonoBehaviour)

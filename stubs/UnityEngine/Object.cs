@@ -198,8 +198,8 @@ namespace UnityEngine
 			_gameObject.SendMessage(methodName, value);
 		}
 
-		/// <summary>Built-in components copy their state into a clone; references are mapped.</summary>
-		internal virtual void CopyTo(Component clone, Func<object, object> map) { }
+		/// <summary>A Transform copies its position, rotation and scale (a RectTransform also its anchors) into a clone.</summary>
+		internal virtual void CopyTo(Component clone) { }
 	}
 
 	public class Behaviour : Component
@@ -276,7 +276,7 @@ namespace UnityEngine
 			localScale = old.localScale;
 		}
 
-		internal override void CopyTo(Component clone, Func<object, object> map)
+		internal override void CopyTo(Component clone)
 		{
 			Transform t = (Transform)clone;
 			t.localPosition = localPosition;
@@ -289,9 +289,9 @@ namespace UnityEngine
 	{
 		public Vector2 anchorMin, anchorMax, anchoredPosition, offsetMin, offsetMax;
 
-		internal override void CopyTo(Component clone, Func<object, object> map)
+		internal override void CopyTo(Component clone)
 		{
-			base.CopyTo(clone, map);
+			base.CopyTo(clone);
 			RectTransform r = (RectTransform)clone;
 			r.anchorMin = anchorMin;
 			r.anchorMax = anchorMax;
