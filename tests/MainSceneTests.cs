@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 6 (Generate Teams), 7-10 and 13-15, on the host's main scene.</summary>
+/// <summary>Starting and continuing a season, the world map and its places, the season screens, the inventory, the help manual and Generate Teams, on the host's main scene.</summary>
 public class MainSceneTests
 {
 	static MapManager Map { get { return Host.Find("Map").GetComponent<MapManager>(); } }
@@ -49,7 +49,7 @@ public class MainSceneTests
 		Assert.Equal(1, PlayerPrefs.GetInt("SeasonCreated"));
 		Assert.Equal(2, PlayerPrefs.GetInt("S0playerTeam"));
 		Assert.Equal(168, PlayerPrefs.GetInt("S0seasonLength"));
-		for (int t = 0; t < 8; t++)
+		for (int t = 0; t < League.TeamNames.Length; t++)
 		{
 			Assert.Equal(42, Enumerable.Range(0, 168).Count(g => PlayerPrefs.GetInt("S0G" + g + "htm") == t || PlayerPrefs.GetInt("S0G" + g + "vtm") == t));
 			Assert.Equal("BBPRP", string.Concat(Enumerable.Range(0, 5).Select(p => PlayerPrefs.GetString("S0T" + t + "P" + p + "pos"))));
@@ -113,7 +113,7 @@ public class MainSceneTests
 
 		Play.Run("active Canvas/MapPopup 1", "key s 5");
 		Assert.Equal("126,124", Pos());
-		Assert.Equal(126 / 256f * 1.25f - 0.125f, Host.Find("Canvas/MapPopup/Arrow").GetComponent<RectTransform>().anchorMin.x, 4);
+		Assert.Equal(126f / MapTexture.Size * 1.25f - 0.125f, Host.Find("Canvas/MapPopup/Arrow").GetComponent<RectTransform>().anchorMin.x, 4);
 		Play.Run("active Canvas/MapPopup 0", "key s 5");
 		Assert.Equal("126,123", Pos());
 	}

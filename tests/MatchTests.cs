@@ -300,8 +300,8 @@ public class MatchTests
 		PlayerStats[] stats = home ? Rink.homeGameStats : Rink.visitorGameStats;
 		int goals = int.Parse(home ? homeScore : visitorScore), hits = 0;
 		foreach (PlayerStats s in stats) hits += s.hits;
-		// Team 0 owns the Golden Purse: +25 % on goldPerGoal 10.
-		int gold = 100 + Mathf.RoundToInt(goals * 10 * 1.25f);
+		// Team 0 owns the Golden Purse: +25 % on goldPerGoal.
+		int gold = 100 + Mathf.RoundToInt(goals * Rink.goldPerGoal * 1.25f);
 		Assert.Equal(gold, Season.playerGold);
 
 		Play.Run("send ScreenSwipe(Clone)/Anim OnSetOnTap", "send ScreenSwipe(Clone)/Anim OnSelfDestroy", "frames 2");

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 11: roamers, encounters and monster battles, on the host's main scene.</summary>
+/// <summary>Roamers, encounters and monster battles, on the host's main scene.</summary>
 public class MonsterTests
 {
 	static MapManager Map { get { return Host.Find("Map").GetComponent<MapManager>(); } }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1-5 and the Clear button, on the host's splash scene.</summary>
+/// <summary>The title: save slots, a new season, deleting one, the exhibition set-up, sound and music, and the Clear button, on the host's splash scene.</summary>
 public class TitleTests
 {
 	static void SaveSlot(int slot, int team, int win, int loss, int tie)
